@@ -63,6 +63,11 @@ namespace CustomControls
             this.listViewPlus1.TabIndex = 2;
             this.listViewPlus1.Load += new System.EventHandler(this.listViewPlus1_Load);
             this.listViewPlus1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listViewPlus1_MouseMove);
+            this.listViewPlus1.ItemChecked += new CustomControls.ListViewPlus.ItemCheckedDelegate(this.listViewPlus1_ItemChecked);
+            this.listViewPlus1.ItemButtonClicked += new CustomControls.ListViewPlus.ItemButtonClickedDelegate(this.listViewPlus1_ItemButtonClicked);
+            this.listViewPlus1.ItemRightClicked += new CustomControls.ListViewPlus.ItemRightClickedDelegate(this.listViewPlus1_ItemRightClicked);
+            this.listViewPlus1.ItemDoubleClicked += new CustomControls.ListViewPlus.ItemDoubleClickedDelegate(this.listViewPlus1_ItemDoubleClicked);
+            this.listViewPlus1.HeaderClicked += new CustomControls.ListViewPlus.HeaderClickDelegate(this.listViewPlus1_HeaderClicked);
             // 
             // Form2
             // 

@@ -34,7 +34,7 @@ namespace CustomControls
                 item.SubItems.Add("Column 1436745386745-786-48576-85476-456-4");
                 item.SubItems.Add("Column 2");
                 item.Bold = false;
-                item.CheckState = CheckState.Indeterminate;
+                item.CheckState = 3;
                 item.IndentCount = 2;
                 this.listViewPlus1.Items.Add(item);
 
@@ -57,6 +57,26 @@ namespace CustomControls
         private void listViewPlus1_Load(object sender, EventArgs e)
         {
 
+        }
+
+        private void listViewPlus1_ItemChecked(ListViewPlus.ItemCheckedEventArgsPlus e)
+        {
+        }
+
+        private void listViewPlus1_ItemButtonClicked(ListViewPlus.ItemButtonClickedArgs e)
+        {
+        }
+
+        private void listViewPlus1_ItemRightClicked(ListViewPlus.ItemRightClickedEventArgs e)
+        {
+        }
+
+        private void listViewPlus1_ItemDoubleClicked(ListViewPlus.ItemDoubleClickedEventArgs e)
+        {
+        }
+
+        private void listViewPlus1_HeaderClicked(ListViewPlus.HeaderClickArgs e)
+        {
         }
     }
 }

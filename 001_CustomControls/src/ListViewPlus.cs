@@ -170,6 +170,9 @@ namespace CustomControls
 
         public bool Button = true;
 
+        // A second row button's switch (show_link in DupliDelete's options); nothing draws it yet.
+        public bool Button2 = false;
+
         private int ButtonX = 10;
 
         private int ButtonDisplayIndex = -1;
@@ -1550,11 +1553,11 @@ namespace CustomControls
 		{
 			int x = 0;
 			int i = 0;
-            // ButtonX is recomputed from the first three columns before the Columns.Count check
-            // below, so this line throws on a control with fewer than three columns.
-            this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
 			if(Columns.Count > 0)
 			{
+            // ButtonX is recomputed from the first three columns once the Columns.Count check
+            // has passed, so an empty list does not throw here.
+            this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
 				if(!(this.MouseIsDown))
 				{
 					if(e.Y < ItemStartY)

@@ -15,6 +15,7 @@ using Microsoft.VisualBasic;
 using System.Drawing.Text;
 using System.Net;
 using System.Diagnostics.Eventing;
+using CustomControls;
 
 namespace DupliDelete
 {
@@ -29,9 +30,6 @@ namespace DupliDelete
         private System.Windows.Forms.ToolStripButton toolStripButton21;
         private System.Windows.Forms.ToolStripButton toolStripButton22;
         public string version_string;
-        public bool filelist_mode;
-        private bool in_search;
-        private int old_top_index, old_top_index_counter;
 
         private void toolStripMenuItem6_Click_1(object sender, EventArgs e)
         {
@@ -247,13 +245,10 @@ namespace DupliDelete
                     {
                         if (Convert.ToDouble(update_string[0]) > Convert.ToDouble(version_string))
                         {
-                            MethodInvoker mi = new MethodInvoker(delegate
-                            {
-                                CheckForUpdates2DialogBox w = new CheckForUpdates2DialogBox();
-                                w.Tag = update_string[1];
-                                w.Owner = this;
-                                w.ShowDialog();
-                            });
+                            UpdateNotice un = new UpdateNotice();
+                            un.update_string = update_string;
+                            un.form = this;
+                            MethodInvoker mi = new MethodInvoker(un.ShowUpdatePrompt);
                             this.Invoke(mi);
                         }
                     }
@@ -469,7 +464,7 @@ namespace DupliDelete
             listView1.Invalidate();
         }
 
-        private void listView1_ItemCheck(object sender, ItemCheckEventArgs e)
+        private void listView1_ItemCheck(ListViewPlus.ItemCheckedEventArgsPlus e)
         {
             statusBarPanel1.Text = GlobalBuffers.dup_count;
             statusBarPanel2.Text = GlobalBuffers.set_count;
@@ -477,6 +472,21 @@ namespace DupliDelete
             statusBarPanel4.Text = GlobalBuffers.duration;
 
             statusBarPanel5.Text = TotalCheckedItems();
+        }
+
+        private void listView1_ItemRightClicked(ListViewPlus.ItemRightClickedEventArgs e)
+        {
+            // The control has just selected the clicked row; the menu's Opening handler decides
+            // what it offers for that row.
+            contextMenuStrip1.Show(listView1, listView1.PointToClient(Cursor.Position));
+        }
+
+        private void listView1_ItemDoubleClicked(ListViewPlus.ItemDoubleClickedEventArgs e)
+        {
+        }
+
+        private void listView1_HeaderClicked(ListViewPlus.HeaderClickArgs e)
+        {
         }
 
         private void checkbyString_Click(object sender, EventArgs e)
@@ -697,7 +707,7 @@ namespace DupliDelete
 
                 for (i = top + maximum_display; i < listView1.Items.Count; i++)
                 {
-                    if (listView1.Items[i].CheckState == CheckState.Checked)
+                    if (listView1.Items[i].CheckState == 1)
                     {
                         if (i + (maximum_display - 1) < listView1.Items.Count)
                             listView1.EnsureVisible(i + (maximum_display - 2));
@@ -732,7 +742,7 @@ namespace DupliDelete
             {
                 for (i = top - 1; i > -1; i--)
                 {
-                    if (listView1.Items[i].CheckState == CheckState.Checked)
+                    if (listView1.Items[i].CheckState == 1)
                     {
                         if (i - maximum_display < 0)
                             listView1.EnsureVisible(0);

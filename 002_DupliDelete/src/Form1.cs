@@ -7,6 +7,7 @@ using System.Threading;
 using System.IO;
 using Microsoft.VisualBasic.FileIO;
 using System.Diagnostics;
+using CustomControls;
 
 namespace DupliDelete
 {
@@ -78,9 +79,9 @@ namespace DupliDelete
     			// backgrounds.
     			if (osInfo.Version.Major >= 6)
     			{
-    				menuStrip1.BackgroundImage = Duplicate_Commander.Properties.Resources.menubar;
-                    this.toolStrip1.BackgroundImage = Duplicate_Commander.Properties.Resources.toolbar;
-                    this.toolStrip2.BackgroundImage = Duplicate_Commander.Properties.Resources.toolbar;
+    				menuStrip1.BackgroundImage = DupliDelete.Properties.Resources.menubar;
+                    this.toolStrip1.BackgroundImage = DupliDelete.Properties.Resources.toolbar;
+                    this.toolStrip2.BackgroundImage = DupliDelete.Properties.Resources.toolbar;
                     
     			}
 				version_string = GetVersionString();
@@ -251,7 +252,7 @@ namespace DupliDelete
 					this.listView1.Invoke(new MethodInvoker(delegate() {
 						if (search_text != last && search_text != "")
 						{
-							item_count = listView1.vScrollBar1.NumberOfVisibleItems / 2;
+							item_count = listView1.vScrollBar1.StepIncrementer / 2;
 						}
 						else
 						{
@@ -379,9 +380,9 @@ namespace DupliDelete
 		public void LoadSettings()
 		{
 			if (INIReader.ReadSettings(Application.StartupPath + @"\options.ini", "show_delete") == "1")
-				this.listView1.Button1 = true;
+				this.listView1.Button = true;
 			else
-				this.listView1.Button1 = false;
+				this.listView1.Button = false;
 			if (INIReader.ReadSettings(Application.StartupPath + @"\options.ini", "show_link") == "1")
 				this.listView1.Button2 = true;
 			else

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Windows.Forms;
+using DupliDelete;
+using Xunit;
+
+namespace DupliDelete.Tests
+{
+    public class SettingsTests
+    {
+        [Fact]
+        public void ValueMissingKeyAndPluralListReadBackAsWritten()
+        {
+            string ini = Path.GetTempFileName();
+            File.WriteAllLines(ini, new[] { "a=1", "folder_exclusions=/x", "b=two", "folder_exclusions=/y" });
+
+            INIWriter.WriteSettings(ini, "b", "three");
+            INIWriter.WritePluralSettings(ini, "folder_exclusions", new[] { "/y", "", "/z" });
+
+            Assert.Equal("three", INIReader.ReadSettings(ini, "b"));
+            Assert.Equal(1, INIReader.ReadSettingsInt(ini, "a"));
+            Assert.Equal("", INIReader.ReadSettings(ini, "missing"));
+            Assert.Equal(0, INIReader.ReadSettingsInt(ini, "missing"));
+            Assert.Equal(new[] { "/y", "", "/z" }, INIReader.ReadPluralSettings(ini, "folder_exclusions"));
+            Assert.Equal(new[] { "a=1", "folder_exclusions=/y", "folder_exclusions=", "folder_exclusions=/z", "b=three" }, File.ReadAllLines(ini));
+        }
+
+        [Fact]
+        public void FirstStartWelcomesWritesEmptyExclusionsAndAppliesSettingsToTheList()
+        {
+            Ui.Options();
+            Form1 f = new Form1();
+            var seen = Ui.Answer(() => f.Show());
+
+            Assert.Contains(seen, s => s.StartsWith("Welcome!"));
+            Assert.Equal(3, f.listView1.Columns.Count);
+            Assert.Equal(new[] { "File", "Size", "Date Modified" }, new[] { f.listView1.Columns[0].Text, f.listView1.Columns[1].Text, f.listView1.Columns[2].Text });
+            Assert.True(f.listView1.Button);      // show_delete=1
+            Assert.False(f.listView1.Button2);    // show_link=0
+            Assert.True(f.listView1.SemiSelect);  // highlight_items=1
+            Assert.Equal("DupliDelete 0.1", f.Text);
+            Assert.Equal(0, INIReader.ReadSettingsInt(Ui.Ini, "first_time"));
+            f.Close();
+        }
+    }
+}
