@@ -82,7 +82,7 @@ namespace DupliDelete
                         if (index == listView1.Items.Count)
                             index--;
                         else
-                            if (index + 1 < listView1.Items.Count && listView1.Items[index - 1].IndentCount == 1 && listView1.Items[index + 1].IndentCount == 0)
+                            if (index < listView1.Items.Count && listView1.Items[index - 1].IndentCount == 1 && listView1.Items[index].IndentCount == 0)
                                 index--;
 
                         if (INIReader.ReadSettings(Application.StartupPath + @"\options.ini", "auto_remove_1") == "1")
@@ -257,7 +257,7 @@ namespace DupliDelete
                     else
                     {
                         listView1.Items.RemoveAt(index);
-                        if (index - 1 == listView1.Items.Count)
+                        if (index == listView1.Items.Count)
                             index--;
                         else
                             if (index < listView1.Items.Count && listView1.Items[index - 1].IndentCount == 1 && listView1.Items[index].IndentCount == 0)
@@ -564,10 +564,10 @@ namespace DupliDelete
                     for (int k = i; k < listView1.Items.Count; k++)
                     {
                         // Every file in the set is unchecked, and one of them, j, is checked at
-                        // the end. Each later file is compared with the first file's size a, and j
-                        // takes the last one below it. Example: sizes 100, 80, 90 leave the 90
-                        // file checked. A set with a single file never reaches the else branch, so
-                        // nothing in it gets checked. Header check states are left as they were.
+                        // the end. a follows each smaller size found, so j ends on the smallest
+                        // file. Example: sizes 100, 80, 90 leave the 80 file checked. A set with a
+                        // single file never reaches the else branch, so nothing in it gets
+                        // checked. Header check states are left as they were.
                         if (k == i && listView1.Items[k].IndentCount == 1)
                         {
                             // Length throws if a listed file no longer exists.
@@ -581,6 +581,7 @@ namespace DupliDelete
                             b = fi.Length;
                             if (b < a)
                             {
+                                a = b;
                                 j = k;
                                 listView1.Items[k].Checked = false;
                             }
@@ -618,9 +619,9 @@ namespace DupliDelete
                     j = i;
                     for (int k = i; k < listView1.Items.Count; k++)
                     {
-                        // This is the same walk as the smallest-size mark, but j takes the last
-                        // later file larger than the first file's size a. Example: sizes 100, 120,
-                        // 110 leave the 110 file checked. A single-file set gets no check.
+                        // This is the same walk as the smallest-size mark, but a follows each
+                        // larger size, so j ends on the largest file. Example: sizes 100, 120, 110
+                        // leave the 120 file checked. A single-file set gets no check.
                         if (k == i && listView1.Items[k].IndentCount == 1)
                         {
                             fi = new System.IO.FileInfo(listView1.Items[k].Text);
@@ -633,6 +634,7 @@ namespace DupliDelete
                             b = fi.Length;
                             if (b > a)
                             {
+                                a = b;
                                 j = k;
                                 listView1.Items[k].Checked = false;
                             }

@@ -485,8 +485,107 @@ namespace DupliDelete
         {
         }
 
+        /// <summary>
+        /// Sorts the files inside each group by the clicked column (File by text, Size by bytes,
+        /// Date Modified by time): ascending, and descending on the next click of the same column.
+        /// Groups keep their places, equal keys keep their order, and each file keeps its check.
+        /// </summary>
         private void listView1_HeaderClicked(ListViewPlus.HeaderClickArgs e)
         {
+            if (GlobalBuffers.working || !listView1.Visible || e.Header < 0 || e.Header > 2)
+                return;
+
+            int column = e.Header;
+            if (listView1.Columns[column].Sorted && listView1.SortOrder == 1)
+                listView1.SortOrder = 2;
+            else
+                listView1.SortOrder = 1;
+            for (int c = 0; c < listView1.Columns.Count; c++)
+                listView1.Columns[c].Sorted = (c == column);
+
+            SortProgress sp = new SortProgress();
+            sp.form = this;
+            string temp_string = statusBarPanel1.Text;
+            double incr_amt = 100.0 / listView1.Items.Count;
+            double progress = 0;
+            ArrayList rows = new ArrayList(listView1.Items);
+            ArrayList sorted = new ArrayList();
+            int i = 0;
+
+            while (i < rows.Count)
+            {
+                ArrayList group = new ArrayList();
+                if (((ListViewPlus.ListViewItemPlus)rows[i]).IndentCount == 0)
+                    sorted.Add(rows[i++]);
+                while (i < rows.Count && ((ListViewPlus.ListViewItemPlus)rows[i]).IndentCount == 1)
+                    group.Add(rows[i++]);
+
+                // An insertion sort that moves a file only past a strictly greater (or, descending,
+                // smaller) key, so equal keys keep their order.
+                for (int k = 1; k < group.Count; k++)
+                {
+                    object row = group[k];
+                    int j = k - 1;
+                    while (j >= 0 && CompareRows((ListViewPlus.ListViewItemPlus)group[j], (ListViewPlus.ListViewItemPlus)row, column) * (listView1.SortOrder == 1 ? 1 : -1) > 0)
+                    {
+                        group[j + 1] = group[j];
+                        j--;
+                    }
+                    group[j + 1] = row;
+                }
+                sorted.AddRange(group);
+
+                progress = (double)sorted.Count * incr_amt;
+                sp.div = progress / 5.0;
+                sp.ShowProgressStep1();
+            }
+
+            listView1.DontRedraw = true;
+            listView1.Items.Clear();
+            listView1.checkedIndexes.Clear();
+            foreach (ListViewPlus.ListViewItemPlus row in sorted)
+            {
+                listView1.Items.Add(row);
+                if (row.CheckState == 1)
+                    listView1.checkedIndexes.Add(row.ItemIndex);
+            }
+            listView1.DontRedraw = false;
+            GlobalBuffers.listview_out = (ListViewItem[])listView1.Items.ToArray(typeof(ListViewItem));
+            statusBarPanel1.Text = temp_string;
+            listView1.Invalidate();
+            EnableArrows(false);
+        }
+
+        private int CompareRows(ListViewPlus.ListViewItemPlus a, ListViewPlus.ListViewItemPlus b, int column)
+        {
+            if (column == 1)
+                return SizeTextToBytes(a.SubItems[1].Text).CompareTo(SizeTextToBytes(b.SubItems[1].Text));
+            if (column == 2)
+            {
+                DateTime da, db;
+                DateTime.TryParse(a.SubItems[2].Text, out da);
+                DateTime.TryParse(b.SubItems[2].Text, out db);
+                return da.CompareTo(db);
+            }
+            return String.Compare(a.Text, b.Text, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Reads a size the way TotalCheckedItems writes it ("1 byte", "12 bytes", "1.5 KB", "MB",
+        /// "GB") back into bytes; an empty text is 0.
+        /// </summary>
+        private long SizeTextToBytes(string k)
+        {
+            if (k.Length == 0)
+                return 0;
+            double size = Convert.ToDouble(k.Substring(0, k.LastIndexOf(' ')));
+            switch (k.Substring(k.LastIndexOf(' ') + 1))
+            {
+                case "KB": return (long)(size * 1024);
+                case "MB": return (long)(size * 1024 * 1024);
+                case "GB": return (long)(size * 1024 * 1024 * 1024);
+                default: return (long)size;
+            }
         }
 
         private void checkbyString_Click(object sender, EventArgs e)

@@ -222,37 +222,39 @@ namespace DupliDelete
 		public void ProcessSearchBox()
 		{
 			string last;
+			// The search's state lives in one SearchState, whose parts run on the UI thread.
+			SearchState ss = new SearchState();
+			ss.form = this;
                     
 			if (!this.listView1.Visible)
 				return;
 			// With an empty list this is Infinity, not an exception.
-			double prg = (100.0 / (double)this.listView1.Items.Count);
-			double prg2 = 0;
-			double div = 0;
-			string old_status_text = "";
+			ss.prg = (100.0 / (double)this.listView1.Items.Count);
+			ss.prg2 = 0;
+			ss.div = 0;
+			ss.old_status_text = "";
 			search_thread_running = true;
-			int item_count = 0;
-			bool ensure_visible = true;
-			string search_text = "";
+			ss.item_count = 0;
+			ss.ensure_visible = true;
+			ss.search_text = "";
 			last = "";
 			// This method runs on a worker thread, so control reads and writes go through Invoke.
 			this.listView1.Invoke(new MethodInvoker(delegate() {
 				((ScrollableControl)(this.listView1)).AutoScroll = false;
 				((ScrollableControl)(this.listView1)).AutoScroll = true;
-				if (this.toolStripTextBox1.Text != "")
-					search_text = this.toolStripTextBox1.Text.ToLower();
-				else
-					search_text = "";
+				ss.CaptureSearchText();
 			}));
-			if (search_text != "")
-				while (search_text != last && search_text != "")
+			// The text is read again every 200 ms until it stops changing.
+			if (ss.search_text != "")
+				while (ss.search_text != last && ss.search_text != "")
 				{
-					last = search_text;
+					last = ss.search_text;
 					System.Threading.Thread.Sleep(200);
 					this.listView1.Invoke(new MethodInvoker(delegate() {
-						if (search_text != last && search_text != "")
+						ss.UpdateSearchText();
+						if (ss.search_text != last && ss.search_text != "")
 						{
-							item_count = listView1.vScrollBar1.StepIncrementer / 2;
+							ss.item_count = listView1.vScrollBar1.StepIncrementer / 2;
 						}
 						else
 						{
@@ -260,9 +262,11 @@ namespace DupliDelete
 						}
 					}));
 				}
-			// An empty search box resets the scroll position and highlights, restores the tooltips
-			// and recounts the totals.
-			if (search_text == "")
+			if (ss.search_text != "")
+				this.listView1.Invoke(new MethodInvoker(ss.FindMatches));
+			// An empty search box resets the scroll position and highlights, restores the tooltips,
+			// the status text and the totals.
+			if (ss.search_text == "")
 			{
 				this.listView1.Invoke(new MethodInvoker(delegate() {
                     listView1.vScrollBar1.Value = 0;
@@ -270,7 +274,7 @@ namespace DupliDelete
                     listView1.vScrollBar1.HighLightedIndexes.Clear();
 					toolStripButton21.ToolTipText = "Jump to previous page of checked items";
 					toolStripButton22.ToolTipText = "Jump to next page of checked items";
-					TotalItems();
+					ss.RestoreStatus();
 					this.statusBarPanel5.Text = TotalCheckedItems();
                 }));
 				in_search = false;

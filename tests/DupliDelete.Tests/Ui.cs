@@ -91,6 +91,105 @@ namespace DupliDelete.Tests
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
         }
 
+        /// <summary>A handler that types a path into a file dialog and presses its Open or Save.</summary>
+        public static Action<Form> FileName(string path)
+        {
+            return f =>
+            {
+                AllControls(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = path;
+                AllControls(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            };
+        }
+
+        /// <summary>Pumps the UI thread until the condition holds (or the seconds pass).</summary>
+        public static bool Until(Func<bool> condition, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        /// <summary>Raises a control's own mouse event (OnMouseMove, OnMouseDown, ...).</summary>
+        public static void Mouse(Control c, string on, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            c.GetType().GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(MouseEventArgs) }, null)
+                .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+        }
+
+        public static void Key(Control c, Keys key)
+        {
+            c.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>A fresh folder for one test's files.</summary>
+        public static string Folder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dd-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Writes a file of the given size (filled with fill), last written minutes_ago, and
+        /// returns its path as the list shows it: folder + "\\" + name.
+        /// </summary>
+        public static string MakeFile(string folder, string name, int size, int minutes_ago, byte fill = 65)
+        {
+            Directory.CreateDirectory(folder);
+            string path = folder + "\\" + name;
+            File.WriteAllBytes(path, Enumerable.Repeat(fill, size).ToArray());
+            File.SetLastWriteTime(path, DateTime.Now.AddMinutes(-minutes_ago));
+            return path;
+        }
+
+        /// <summary>
+        /// Writes a .dcl list (ImportList's format) of the given groups of files, each file with
+        /// its size and date; a group's header carries "Yes".
+        /// </summary>
+        public static string Dcl(params string[][] groups)
+        {
+            var lines = new System.Collections.Generic.List<string>();
+            foreach (string[] g in groups)
+            {
+                lines.Add(".?..?..?.Yes");
+                foreach (string p in g)
+                {
+                    long n = new FileInfo(p).Length;
+                    lines.Add(p + ".?." + n + (n == 1 ? " byte" : " bytes") + ".?." + new FileInfo(p).LastWriteTime + ".?.");
+                }
+            }
+            string dcl = Path.Combine(Folder(), "list.dcl");
+            File.WriteAllLines(dcl, lines);
+            return dcl;
+        }
+
+        /// <summary>Opens a .dcl through File > Load file list, as a user does.</summary>
+        public static void Load(Form1 f, string dcl)
+        {
+            Answer(() => Field<ToolStripMenuItem>(f, "loadFileListToolStripMenuItem").PerformClick(), FileName(dcl));
+        }
+
+        public static void Press(Form1 f, string item)
+        {
+            object o = Field<object>(f, item);
+            if (o is ToolStripItem)
+                ((ToolStripItem)o).PerformClick();
+        }
+
+        public static string[] Texts(Form1 f)
+        {
+            return Enumerable.Range(0, f.listView1.Items.Count).Select(i => f.listView1.Items[i].Text).ToArray();
+        }
+
+        public static int[] Checked(Form1 f)
+        {
+            return Enumerable.Range(0, f.listView1.Items.Count).Where(i => f.listView1.Items[i].IndentCount == 1 && f.listView1.Items[i].CheckState == 1).ToArray();
+        }
+
         /// <summary>A Form1 shown as the program shows it, with the result columns made.</summary>
         public static Form1 MainForm()
         {
