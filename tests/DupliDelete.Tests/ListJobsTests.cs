@@ -300,7 +300,7 @@ namespace DupliDelete.Tests
         public void UpdateCheckPromptsForANewerVersionUntilTheUserSaysNo()
         {
             Ui.Options("first_time=0", "dont_warn_ntfs=1", "update_check=0");
-            var server = Process.Start(new ProcessStartInfo("python3", "-m http.server 80 --bind 127.0.0.1 --directory \"" + Application.StartupPath + "/../../../../../stubs/update-server\"") { UseShellExecute = false, RedirectStandardError = true });
+            var server = Process.Start(new ProcessStartInfo("python3", "-m http.server 80 --bind 127.0.0.1 --directory \"" + Application.StartupPath + "/../../../../../stubs/update-server\"") { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
             try
             {
                 Assert.True(Ui.Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 80).Close(); return true; } catch { return false; } }));

@@ -46,10 +46,11 @@ namespace DupliDelete.Tests
                         continue;
                     done.Add(f);
                     seen.Add(f.Text + ": " + string.Join(" ", AllControls(f).OfType<Label>().Select(l => l.Text)) + Describe(f));
-                    if (queue.Count > 0)
-                        queue.Dequeue()(f);
-                    else
-                        f.Close();
+                    // Answered after this tick returns, so a window that the answer opens in
+                    // turn is seen by a later tick.
+                    Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
+                    Form form = f;
+                    form.BeginInvoke(new MethodInvoker(() => answer(form)));
                 }
             };
             t.Start();
