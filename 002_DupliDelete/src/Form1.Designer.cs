@@ -467,10 +467,7 @@ namespace DupliDelete
             this.toolStripButton23,
             this.toolStripSeparator7,
             this.toolStripButton21,
-            this.toolStripButton22,
-            this.toolStripSeparator10,
-            this.toolStripLabel1,
-            this.toolStripTextBox1});
+            this.toolStripButton22});
             this.toolStrip1.Location = new System.Drawing.Point(0, 24);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(792, 25);
@@ -479,6 +476,9 @@ namespace DupliDelete
             // toolStrip2
             // 
             this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripLabel1,
+            this.toolStripTextBox1,
+            this.toolStripSeparator10,
             this.toolStripButton12,
             this.toolStripButton6,
             this.toolStripButton5,
@@ -507,6 +507,8 @@ namespace DupliDelete
             // 
             this.toolStripTextBox1.Name = "toolStripTextBox1";
             this.toolStripTextBox1.Size = new System.Drawing.Size(120, 25);
+            // Mono lays a hosted text box out at its preferred width, which it gives as 0.
+            this.toolStripTextBox1.TextBox.MinimumSize = new System.Drawing.Size(120, 0);
             this.toolStripTextBox1.TextChanged += new System.EventHandler(this.toolStripTextBox1_TextChanged);
             // 
             // statusBar1
@@ -591,7 +593,7 @@ namespace DupliDelete
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1200, 600);
+            this.ClientSize = new System.Drawing.Size(1040, 560);
             this.Controls.Add(this.listView1);
             this.Controls.Add(this.toolStrip2);
             this.Controls.Add(this.toolStrip1);
