@@ -712,7 +712,11 @@ namespace DupliDelete
 			try {
 				// Collects the paths that fail, each with its error message, for one report.
 				ErrorClass ec1 = new ErrorClass(dwnd1.Owner, "The following files could not be deleted.");
-				double prg2 = 0;
+				// The progress and the error report are shown through ErrorReportState on the UI
+				// thread.
+				ErrorReportState ers = new ErrorReportState();
+				ers.form = this;
+				ers.ec1 = ec1;
 				// Indexes come back in ascending order.
 				checked_items = GlobalBuffers_GetCheckedIndexes();
 				listView1.DontRedraw = true;
@@ -789,11 +793,14 @@ namespace DupliDelete
 							}
 						}
 					}
-					prg2 += prg1;
-                    this.Invoke(new MethodInvoker(delegate ()
-                                                       {  }));
+					ers.prg2 += prg1;
+                    this.Invoke(new MethodInvoker(ers.UpdateProgress));
 				}
 				listView1.DontRedraw = false;
+				// FinishWithErrors closes the window and sets cancel_clicked, so the block below
+				// does not close it again.
+				if (ec1.GetErrorCount() > 0)
+					this.Invoke(new MethodInvoker(ers.FinishWithErrors));
                 this.Invoke(new MethodInvoker(delegate() {
                        	toolStripButton23.Enabled = true;
 						// The window is closed here unless a cancel already closed it on the path

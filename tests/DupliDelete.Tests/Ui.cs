@@ -102,6 +102,19 @@ namespace DupliDelete.Tests
             };
         }
 
+        /// <summary>A handler that picks a folder in a folder browser and presses OK.</summary>
+        public static Action<Form> Browse(string path)
+        {
+            return f =>
+            {
+                ((FolderBrowserDialog)f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).SelectedPath = path;
+                Click("OK")(f);
+            };
+        }
+
+        /// <summary>A handler that leaves a progress window to finish by itself.</summary>
+        public static readonly Action<Form> Wait = f => { };
+
         /// <summary>Pumps the UI thread until the condition holds (or the seconds pass).</summary>
         public static bool Until(Func<bool> condition, int seconds = 10)
         {
