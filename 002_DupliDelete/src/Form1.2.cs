@@ -511,7 +511,7 @@ namespace DupliDelete
             }
         }
         
-        void ExecuteUndoScript(string in_file)
+        public void ExecuteUndoScript(string in_file)
         {
             TextFileStream tfs = new TextFileStream(in_file, FileMode.OpenOrCreate, FileAccess.Read);
             string line, org, dest;
