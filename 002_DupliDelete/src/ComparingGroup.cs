@@ -11,17 +11,13 @@ namespace DupliDelete
     /// group_comparison_result: 1 all identical, 2 not all identical, 3 a file could not be read.
     /// Cancel stops after the group being compared.
     /// </summary>
-    public class ComparingGroup : System.Windows.Forms.Form
+    public class ComparingGroup : ProgressWindow
     {
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.Label label1;
-        public System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.Button button1;
-        public bool cancel_clicked = false;
-
         public ComparingGroup()
         {
-            InitializeComponent();
+            this.Text = "Comparing...";
+            this.label1.Text = "Comparing the files of each group byte by byte...";
+            this.Load += new System.EventHandler(this.ComparingGroup_Load);
         }
 
         private void ComparingGroup_Load(object sender, EventArgs e)
@@ -29,11 +25,6 @@ namespace DupliDelete
             GlobalBuffers.working = true;
             Thread t = new Thread(new ThreadStart(CompareGroups));
             t.Start();
-        }
-
-        private void button1_Click(object sender, EventArgs e)
-        {
-            cancel_clicked = true;
         }
 
         private void CompareGroups()
@@ -97,67 +88,5 @@ namespace DupliDelete
                 return 3;
             }
         }
-
-        #region Windows Form Designer generated code
-        private void InitializeComponent()
-        {
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.button1 = new System.Windows.Forms.Button();
-            this.groupBox1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // groupBox1
-            // 
-            this.groupBox1.Controls.Add(this.label1);
-            this.groupBox1.Controls.Add(this.progressBar1);
-            this.groupBox1.Location = new System.Drawing.Point(7, 3);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(303, 80);
-            this.groupBox1.TabIndex = 0;
-            this.groupBox1.TabStop = false;
-            // 
-            // label1
-            // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(6, 14);
-            this.label1.Name = "label1";
-            this.label1.Text = "Comparing the files of each group byte by byte...";
-            // 
-            // progressBar1
-            // 
-            this.progressBar1.Location = new System.Drawing.Point(7, 42);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new System.Drawing.Size(288, 23);
-            this.progressBar1.TabIndex = 1;
-            // 
-            // button1
-            // 
-            this.button1.Location = new System.Drawing.Point(225, 88);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(86, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "&Cancel";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
-            // 
-            // ComparingGroup
-            // 
-            this.ClientSize = new System.Drawing.Size(317, 116);
-            this.ControlBox = false;
-            this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.button1);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Name = "ComparingGroup";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Comparing...";
-            this.Load += new System.EventHandler(this.ComparingGroup_Load);
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
-            this.ResumeLayout(false);
-        }
-        #endregion
     }
 }

@@ -12,20 +12,16 @@ namespace DupliDelete
     /// X is set aside first and put back when the link fails. With create_undo_list, writes one
     /// line per replaced file to undo_list_path, in the format ParseUndoScript reads.
     /// </summary>
-    public class HardLinkWindow : System.Windows.Forms.Form
+    public class HardLinkWindow : ProgressWindow
     {
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.GroupBox groupBox1;
-        public System.Windows.Forms.ProgressBar progressBar1;
-        public System.Windows.Forms.Label label1;
-        public bool cancel_clicked = false;
         public bool create_undo_list = false;
         public string undo_list_path = "";
-        private System.ComponentModel.IContainer components = null;
 
         public HardLinkWindow()
         {
-            InitializeComponent();
+            this.Text = "Creating hard links...";
+            this.label1.Text = "Replacing duplicates by hard links...";
+            this.Load += new System.EventHandler(this.HardLinkWindow_Load);
         }
 
         private void HardLinkWindow_Load(object sender, EventArgs e)
@@ -136,87 +132,5 @@ namespace DupliDelete
             File.Move(aside, x);
             return output.Trim();
         }
-
-        private void button1_Click(object sender, System.EventArgs e)
-        {
-            cancel_clicked = true;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        #region Windows Form Designer generated code
-        private void InitializeComponent()
-        {
-            this.button1 = new System.Windows.Forms.Button();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.label1 = new System.Windows.Forms.Label();
-            this.groupBox1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // button1
-            // 
-            this.button1.Location = new System.Drawing.Point(225, 105);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(86, 23);
-            this.button1.TabIndex = 7;
-            this.button1.Text = "&Cancel";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
-            // 
-            // groupBox1
-            // 
-            this.groupBox1.Controls.Add(this.progressBar1);
-            this.groupBox1.Controls.Add(this.label1);
-            this.groupBox1.Location = new System.Drawing.Point(7, 3);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(303, 99);
-            this.groupBox1.TabIndex = 6;
-            this.groupBox1.TabStop = false;
-            // 
-            // progressBar1
-            // 
-            this.progressBar1.Location = new System.Drawing.Point(7, 42);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new System.Drawing.Size(288, 23);
-            this.progressBar1.TabIndex = 1;
-            // 
-            // label1
-            // 
-            this.label1.AutoEllipsis = true;
-            this.label1.Location = new System.Drawing.Point(6, 14);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(288, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Replacing duplicates by hard links...";
-            // 
-            // HardLinkWindow
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(317, 130);
-            this.ControlBox = false;
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.groupBox1);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "HardLinkWindow";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Creating hard links...";
-            this.Load += new System.EventHandler(this.HardLinkWindow_Load);
-            this.groupBox1.ResumeLayout(false);
-            this.ResumeLayout(false);
-        }
-        #endregion
     }
 }
