@@ -139,10 +139,18 @@ namespace DupliDelete.Tests
             c.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
         }
 
-        /// <summary>A fresh folder for one test's files.</summary>
+        static readonly string root = Path.Combine(Path.GetTempPath(), "duplidelete-tests");
+
+        static Ui()
+        {
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+        }
+
+        /// <summary>A fresh folder for one test's files, under one root that each run clears.</summary>
         public static string Folder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "dd-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string dir = Path.Combine(root, Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(dir);
             return dir;
         }
