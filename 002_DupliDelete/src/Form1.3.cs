@@ -515,7 +515,7 @@ namespace DupliDelete
             while (i < rows.Count)
             {
                 ArrayList group = new ArrayList();
-                if (((ListViewPlus.ListViewItemPlus)rows[i]).IndentCount == 0)
+                if (((ListViewPlus.ListViewItemPlus)rows[i]).IndentCount != 1)
                     sorted.Add(rows[i++]);
                 while (i < rows.Count && ((ListViewPlus.ListViewItemPlus)rows[i]).IndentCount == 1)
                     group.Add(rows[i++]);
