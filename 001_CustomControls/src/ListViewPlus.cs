@@ -1330,6 +1330,10 @@ namespace CustomControls
             {
 
                 itemnum = (e.Y - ItemStartY) / ItemHeight;
+                // Below the last row there is no item to select or to raise the event for, as
+                // MouseDown also finds.
+                if (VisibleItemToRealItem(itemnum) >= Items.Count)
+                    return;
                 int tmp_itemstart;
                 int tmp_itemfactor;
                 tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(itemnum);

@@ -252,6 +252,23 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
+        public void RightClickSelectsTheRowAndOpensTheMenuAndBelowTheRowsDoesNothing()
+        {
+            Start();
+            LoadTwoGroups();
+            var menu = Ui.Field<ContextMenuStrip>(f, "contextMenuStrip1");
+            Ui.Mouse(f.listView1, "OnMouseClick", 200, 21 + 5 * 21 + 5, MouseButtons.Right);
+            Assert.True(menu.Visible);
+            Assert.Equal(new[] { 5 }, f.listView1.selectedIndexes.Cast<int>().ToArray());
+            menu.Close();
+
+            Ui.Mouse(f.listView1, "OnMouseClick", 200, 21 + 12 * 21 + 5, MouseButtons.Right);
+            Assert.False(menu.Visible);
+            Assert.Equal(new[] { 5 }, f.listView1.selectedIndexes.Cast<int>().ToArray());
+            f.Close();
+        }
+
+        [Fact]
         public void SearchBoxHighlightsMatchesAndClearingRestoresTheTotals()
         {
             Start();
