@@ -36,7 +36,7 @@ namespace DupliDelete
             int count = f1.listView1.Items.Count;
             for (int i = count - 1; i > -1 && !cancel_clicked; i--)
             {
-                if (i < f1.listView1.Items.Count && f1.listView1.Items[i].IndentCount == 1 && !File.Exists(f1.listView1.Items[i].Text))
+                if (f1.listView1.Items[i].IndentCount == 1 && !File.Exists(f1.listView1.Items[i].Text))
                 {
                     if (i > 0 && f1.listView1.Items[i - 1].IndentCount == 0 && ((i < f1.listView1.Items.Count - 1 && f1.listView1.Items[i + 1].IndentCount == 0) || i == f1.listView1.Items.Count - 1))
                     {

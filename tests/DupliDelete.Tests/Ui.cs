@@ -87,11 +87,6 @@ namespace DupliDelete.Tests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
         }
 
-        public static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-        }
-
         /// <summary>A handler that types a path into a file dialog and presses its Open or Save.</summary>
         public static Action<Form> FileName(string path)
         {
