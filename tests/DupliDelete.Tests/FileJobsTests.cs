@@ -82,6 +82,8 @@ namespace DupliDelete.Tests
 
             Assert.Contains(seen, s => s.Contains("You are about to delete \"" + dir + "/b\""));
             Assert.False(Directory.Exists(dir + "/b"));
+            // The window closes before its thread updates the list and the totals.
+            Assert.True(Ui.Until(() => f.statusBarPanel1.Text == "2 items"));
             Assert.Equal(new[] { "|", "a1.txt", "a2.txt" }, Names());
             f.Close();
         }

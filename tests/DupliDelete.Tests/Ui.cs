@@ -49,6 +49,10 @@ namespace DupliDelete.Tests
                     // Answered after this tick returns, so a window that the answer opens in
                     // turn is seen by a later tick.
                     Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
+                    // A progress window can close itself before a tick sees it; its Wait is then
+                    // passed over, so the next window still gets its own answer.
+                    if (answer == Wait && !(f is ProgressWindow || f is DeletingFolderWindow))
+                        answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
                     Form form = f;
                     form.BeginInvoke(new MethodInvoker(() => answer(form)));
                 }
