@@ -274,7 +274,7 @@ namespace DupliDelete.Tests
             Start();
             LoadTwoGroups();
             var box = Ui.Field<ToolStripTextBox>(f, "toolStripTextBox1");
-            box.Text = "B2";
+            box.Text = "B2.TXT";
             Assert.True(Ui.Until(() => f.statusBarPanel5.Text == "1 item found"));
             Assert.Equal(new[] { 5 }, f.listView1.lightlyHighlightedIndexes.Cast<int>().ToArray());
             Assert.Equal("Jump to next page of search matches", Ui.Field<ToolStripButton>(f, "toolStripButton22").ToolTipText);
