@@ -14,6 +14,9 @@ namespace CustomControls
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+            // Not a container of focus: a click on a row focuses the list itself, even after a
+            // scroll bar was clicked.
+            SetStyle(ControlStyles.ContainerControl, false);
 
             System.IO.Stream myStream;
             myStream = this.GetType().Assembly.GetManifestResourceStream(
@@ -311,10 +314,11 @@ namespace CustomControls
 			// at x = -40.
 			int next_x = hScrollBar1.Value - hScrollBar1.Value - hScrollBar1.Value;
 			Font f3 = new Font("Courier", System.Convert.ToSingle(8));
-            // The vertical bar's Maximum is recomputed on every paint as Items.Count - 16, so with
-            // fewer than 16 items it goes negative; anything that sets Maximum elsewhere is
-            // overwritten at the next repaint.
-            this.vScrollBar1.Maximum = Items.Count - 16;
+            // The vertical bar's Maximum is recomputed on every paint from the rows that fit, so
+            // its last Value (Maximum - 1) shows the last row at the bottom; with fewer items than
+            // fit it goes to 0 or below; anything that sets Maximum elsewhere is overwritten at the
+            // next repaint.
+            this.vScrollBar1.Maximum = Items.Count - ReturnMaxVisibleItems() + 1;
             this.vScrollBar1.ItemsCount = Items.Count;
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
             e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
@@ -776,24 +780,22 @@ namespace CustomControls
                 // Removing a child, IndentCount 1, recalculates its group's header state: no
                 // checked children gives unchecked (2), some checked gives mixed (3), all checked
                 // gives checked.
-                if (item.IndentCount == 1)
+                if (item.IndentCount == 1 && index > 0)
                 {
-                    // The item's old ItemIndex now points at the row that moved into its slot, so
-                    // the group lookup begins there; the < Count test keeps the lookup inside the
-                    // shrunken list when the last row was removed.
-                    if (GetGroupCheckCount(item.ItemIndex) == 0 && item.ItemIndex < Count)
+                    // The row before the removed one is one of its group's files or its header
+                    // (unless the header went first), so the group lookup begins there.
+                    if (GetGroupCheckCount(index - 1) == 0)
                     {
-                        this[GetGroupIndex(item.ItemIndex)].CheckState = 2;
+                        this[GetGroupIndex(index - 1)].CheckState = 2;
                     }
-                    if (GetGroupCheckCount(item.ItemIndex) < GetGroupCount(item.ItemIndex)
-                        && GetGroupCheckCount(item.ItemIndex) > 0 && item.ItemIndex < Count)
+                    if (GetGroupCheckCount(index - 1) < GetGroupCount(index - 1)
+                        && GetGroupCheckCount(index - 1) > 0)
                     {
-                        this[GetGroupIndex(item.ItemIndex)].CheckState = 3;
+                        this[GetGroupIndex(index - 1)].CheckState = 3;
                     }
-                    if (GetGroupCheckCount(item.ItemIndex) == GetGroupCount(item.ItemIndex)
-                        && item.ItemIndex < Count)
+                    if (GetGroupCheckCount(index - 1) == GetGroupCount(index - 1))
                     {
-                        this[GetGroupIndex(item.ItemIndex)].Checked = true;
+                        this[GetGroupIndex(index - 1)].Checked = true;
                     }
                 }
 
@@ -1051,7 +1053,10 @@ namespace CustomControls
                     if (ListView != null)
                     {
                         if (value == 1)
-                            ListView.checkedIndexes.Add(ItemIndex);
+                        {
+                            if (!ListView.checkedIndexes.Contains(ItemIndex))
+                                ListView.checkedIndexes.Add(ItemIndex);
+                        }
                         else
                             if (ListView.checkedIndexes.Contains(ItemIndex))
                             ListView.checkedIndexes.RemoveAt(ListView.checkedIndexes.IndexOf(ItemIndex));
@@ -1340,7 +1345,7 @@ namespace CustomControls
                 if(this.Items[itemnum].IndentCount == 0)
                     tmp_itemfactor = this.Items[itemnum].IndentFactor;
                 else
-                    tmp_itemfactor = (this.Items[itemnum].IndentFactor* this.Items[itemnum].IndentCount) - 17;
+                    tmp_itemfactor = this.Items[itemnum].IndentFactor - 17;
                 if (!(this.Checkboxes && e.X >= tmp_itemfactor && (e.X <= tmp_itemfactor + 17
                      || (e.X >= ButtonX && e.X <= ButtonX + 75)) && Button))
                 {
@@ -1624,12 +1629,12 @@ namespace CustomControls
                     ButtonOn = true;
                 else
                     ButtonOn = false;
-				// Checkbox hit position: a header row uses its IndentFactor directly, a child uses
-				// IndentFactor times IndentCount minus the 17-pixel checkbox width.
+				// Checkbox hit position: a header row uses its IndentFactor directly, an indented row
+				// its IndentFactor minus the 17-pixel checkbox width, where Paint draws the box.
 				if(this.Items[tmp_index].IndentCount == 0)
 					x = Items[tmp_index].IndentFactor;
 				else
-					x = Items[tmp_index].IndentFactor* Items[tmp_index].IndentCount - 17; 
+					x = Items[tmp_index].IndentFactor - 17; 
 			
 				int item_y = ItemStartY + ItemHeight*RealItemToVisibleItem(tmp_index);
 				if(e.X >= x && e.X <= x+17 && e.Y >= item_y && e.Y <= item_y+17)
@@ -1744,6 +1749,9 @@ namespace CustomControls
 		private void ListViewPlus_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			this.MouseIsDown = true;
+			// The list takes the keyboard focus itself (vScrollBar1 is no tab stop), so its keys
+			// reach KeyDown.
+			this.Focus();
 			MousePositionWhenDown = new Point(e.X, e.Y);
 			if(this.WasMouseOnEndOfHeader(e.X) && e.Y < this.ItemStartY)
 			{
@@ -1772,7 +1780,7 @@ namespace CustomControls
 									if(this.Items[i].IndentCount == 0)
 										tmp_itemfactor = this.Items[i].IndentFactor;
 									else
-										tmp_itemfactor = (this.Items[i].IndentFactor* this.Items[i].IndentCount) - 17;
+										tmp_itemfactor = this.Items[i].IndentFactor - 17;
 									tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(i);
 
 									if(e.X >= tmp_itemfactor && e.X <= tmp_itemfactor+17
@@ -1785,6 +1793,10 @@ namespace CustomControls
 											Items[i].CheckState = 2;
 										else
 											this.Items[i].CheckState = 1;
+										// A group header's new state goes to each of its files.
+										int new_state = Items[i].CheckState;
+										for (int j = i + 1; Items[i].IndentCount == 0 && j < Items.Count && Items[j].IndentCount == 1; j++)
+											Items[j].CheckState = new_state;
 										
                                         this.Invalidate();
                                         // ItemChecked is raised directly, so a handler must be
@@ -1848,12 +1860,12 @@ namespace CustomControls
 		}
 
 		/// <summary>
-		/// Clicks on the checkbox area are not treated as row selection: for a child the 17 pixels
-		/// left of IndentFactor, for a header the 16 pixels right of it.
+		/// Clicks on the checkbox area are not treated as row selection: for an indented row the 17
+		/// pixels left of IndentFactor, for a header the 16 pixels right of it.
 		/// </summary>
 		private bool CanItemBeSelected(int X, int IndentFactor, int IndentCount)
 		{
-			if(this.Checkboxes && (IndentCount == 1 && X > IndentFactor - 17 && X < IndentFactor))
+			if(this.Checkboxes && (IndentCount > 0 && X > IndentFactor - 17 && X < IndentFactor))
 				return false;
 			else if(this.Checkboxes && (IndentCount == 0 && X > IndentFactor && X < (IndentFactor + 16)))
 				return false;
@@ -2010,6 +2022,7 @@ namespace CustomControls
             this.vScrollBar1.Name = "vScrollBar1";
             this.vScrollBar1.Size = new System.Drawing.Size(17, 361);
             this.vScrollBar1.TabIndex = 1;
+            this.vScrollBar1.TabStop = false;
             this.vScrollBar1.Value = 0;
             this.vScrollBar1.ValueChanged += new CustomControls.ScrollBarPlus.ScrollDelegate(this.vScrollBar1_ValueChanged);
             // 

@@ -914,7 +914,7 @@ namespace DupliDelete
                                     listView1.Items[i].Checked = true;
                                     already_carried = true;
                                     search_first_item = false;
-                                    continue;
+                                    break;
                                 }
                             }
                             else

@@ -199,7 +199,7 @@ namespace DupliDelete
             }
 
             string final_string;
-            if (listView1.Items.Count == 1)
+            if (listView1.Items.Count - ListView_CountGroups(listView1) == 1)
                 final_string = (listView1.Items.Count - ListView_CountGroups(listView1)).ToString() + " item";
             else
                 final_string = (listView1.Items.Count - ListView_CountGroups(listView1)).ToString() + " items";
@@ -374,7 +374,9 @@ namespace DupliDelete
 
                 filelist_mode = true;
                 GlobalBuffers.duration = "";
+                statusBarPanel4.Text = GlobalBuffers.duration;
                 TotalItems();
+                statusBarPanel5.Text = TotalCheckedItems();
             }
         }
 
@@ -466,10 +468,16 @@ namespace DupliDelete
 
         private void listView1_ItemCheck(ListViewPlus.ItemCheckedEventArgsPlus e)
         {
-            statusBarPanel1.Text = GlobalBuffers.dup_count;
-            statusBarPanel2.Text = GlobalBuffers.set_count;
-            statusBarPanel3.Text = GlobalBuffers.wasted_space;
-            statusBarPanel4.Text = GlobalBuffers.duration;
+            // As Invert does: a search's totals are restored, a loaded list's are recounted.
+            if (!filelist_mode)
+            {
+                statusBarPanel1.Text = GlobalBuffers.dup_count;
+                statusBarPanel2.Text = GlobalBuffers.set_count;
+                statusBarPanel3.Text = GlobalBuffers.wasted_space;
+                statusBarPanel4.Text = GlobalBuffers.duration;
+            }
+            else
+                TotalItems();
 
             statusBarPanel5.Text = TotalCheckedItems();
         }
@@ -991,6 +999,8 @@ namespace DupliDelete
             }
 
             GlobalBuffers.listview_out = (ListViewItem[])listView1.Items.ToArray(typeof(ListViewItem)); 
+            TotalItems();
+            statusBarPanel5.Text = TotalCheckedItems();
         }
 
         private void toolStrip1_MouseEnter(object sender, EventArgs e)

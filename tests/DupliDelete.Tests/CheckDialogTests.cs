@@ -66,6 +66,7 @@ namespace DupliDelete.Tests
             Assert.Equal(new[] { 1, 2, 5, 6 }, run(d => { }));
             Assert.Equal(new[] { 1, 5, 6 }, run(d => d.checkBox3.Checked = true));
             Assert.Equal(new[] { 1, 5 }, run(d => d.checkBox4.Checked = true));
+            Assert.Equal(new[] { 1, 2, 4, 5, 6 }, run(d => d.textBox1.Text = "txt; log"));
             Assert.Equal(new[] { 1, 2, 4, 5, 6 }, run(d => { f.listView1.Items[4].Checked = true; d.checkBox1.Checked = true; }));   // keeps match.log
             f.Close();
         }

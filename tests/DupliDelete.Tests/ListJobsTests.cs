@@ -32,8 +32,7 @@ namespace DupliDelete.Tests
 
         void Select(int row)
         {
-            Ui.Mouse(f.listView1, "OnMouseDown", 200, 21 + 21 * row + 5);
-            Ui.Mouse(f.listView1, "OnMouseUp", 200, 21 + 21 * row + 5);
+            Ui.ClickAt(f.listView1, 200, 21 + 21 * row + 5, () => f.listView1.selectedIndexes.Contains(row));
         }
 
         [Fact]
@@ -122,6 +121,13 @@ namespace DupliDelete.Tests
             Assert.True(Ui.Until(() => Ui.Field<ToolStripButton>(f, "toolStripButton21").Enabled));
             Ui.Press(f, "toolStripButton21");
             Assert.True(Ui.Until(() => f.listView1.TopIndex == 0));
+
+            // Checking checked rows again lists each of them once: unchecked, none is left.
+            Ui.Press(f, "toolStripButton12");  // first of each group
+            Ui.Press(f, "selectAllToolStripMenuItem");
+            Ui.Press(f, "uncheckAllItemsToolStripMenuItem");
+            Assert.Empty(f.listView1.checkedIndexes);
+            Assert.False(Ui.Field<ToolStripButton>(f, "toolStripButton22").Enabled);
             f.Close();
         }
 
@@ -131,20 +137,21 @@ namespace DupliDelete.Tests
             Start();
             LoadTwoGroups();
             string a1 = f.listView1.Items[1].Text, a2 = f.listView1.Items[2].Text;
+            // A click on the row, then the key goes wherever the focus went, as a user's does.
             Select(1);
-            var seen = Ui.Answer(() => Ui.Key(f.listView1, Keys.Delete), Ui.Click("Yes"));
+            var seen = Ui.Answer(() => Ui.Key("Delete", () => !File.Exists(a1)), Ui.Click("Yes"));
             Assert.Contains(seen, s => s.Contains("Are you sure you want to delete the selected file?"));
-            Assert.False(File.Exists(a1));
             Assert.Equal(6, f.listView1.Items.Count);
 
             Select(1);
-            Ui.Answer(() => Ui.Key(f.listView1, Keys.Delete), Ui.Click("Yes"));
-            Assert.False(File.Exists(a2));
+            Ui.Answer(() => Ui.Key("Delete", () => !File.Exists(a2)), Ui.Click("Yes"));
             Assert.Equal(new[] { 0, 1, 1, 1 }, Enumerable.Range(0, 4).Select(i => f.listView1.Items[i].IndentCount).ToArray());
             Assert.Equal("3 items", f.statusBarPanel1.Text);
 
             Select(1);
-            Ui.Answer(() => Ui.Key(f.listView1, Keys.Delete), Ui.Click("No"));
+            Ui.Key("Down", () => f.listView1.selectedIndexes.Contains(2));
+            bool asked = false;
+            Ui.Answer(() => Ui.Key("Delete", () => asked), d => { asked = true; Ui.Click("No")(d); });
             Assert.Equal(4, f.listView1.Items.Count);
             f.Close();
         }
@@ -165,7 +172,7 @@ namespace DupliDelete.Tests
             Assert.Equal(new[] { "", "b1.txt", "b2.txt", "b3.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
 
             Select(3);                                   // the last row of the list, by the Delete key
-            Ui.Key(f.listView1, Keys.Delete);
+            Ui.Key("Delete", () => f.listView1.Items.Count == 3);
             Assert.Equal(new[] { "", "b1.txt", "b2.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
             f.Close();
         }
@@ -191,19 +198,39 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
-        public void RemoveCheckedItemsAndGroupsOfOneFile()
+        public void RemoveCheckedItemsKeepsEachGroupApartAndRecountsAndGroupsOfOneFileGo()
         {
             Start();
             LoadTwoGroups();
-            f.listView1.Items[1].Checked = true;
-            f.listView1.Items[5].Checked = true;
+            Ui.Tick(f.listView1, 2);                     // the last file of each group
+            Ui.Tick(f.listView1, 6);
             Ui.Press(f, "removeAllCheckedItemsFromListToolStripMenuItem");
-            Assert.Equal(new[] { "a2.txt", "b1.txt", "b3.txt" }, Ui.Texts(f).Where(t => t != "").Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
+            Assert.Equal(new[] { "", "a1.txt", "", "b1.txt", "b2.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
+            Assert.Equal(new[] { 2, 2 }, new[] { 0, 2 }.Select(i => f.listView1.Items[i].CheckState).ToArray());
+            Assert.Equal("3 items", f.statusBarPanel1.Text);
+            Assert.Equal("0 items checked (0 bytes)", f.statusBarPanel5.Text);
 
             Ui.Press(f, "removeAllGroupsThatContainOnly1FileToolStripMenuItem");
-            Assert.Equal(new[] { "", "b1.txt", "b3.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
+            Assert.Equal(new[] { "", "b1.txt", "b2.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
             Assert.Equal("2 items", f.statusBarPanel1.Text);
             Assert.True(File.Exists(dir + "/a/a1.txt"));
+
+            Ui.Tick(f.listView1, 2);
+            Ui.Press(f, "removeAllCheckedItemsFromListToolStripMenuItem");
+            Assert.Equal("1 item", f.statusBarPanel1.Text);
+            f.Close();
+        }
+
+        [Fact]
+        public void AGroupHeadersCheckboxChecksAndUnchecksAllItsFiles()
+        {
+            Start();
+            LoadTwoGroups();
+            Ui.Tick(f.listView1, 3);
+            Assert.Equal(new[] { 4, 5, 6 }, Ui.Checked(f));
+            Assert.Equal("3 items checked (60 bytes)", f.statusBarPanel5.Text);
+            Ui.Tick(f.listView1, 3);
+            Assert.Empty(Ui.Checked(f));
             f.Close();
         }
 

@@ -91,6 +91,24 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
+        public void AListLoadedAfterASearchShowsAndKeepsItsOwnTotals()
+        {
+            Start();
+            MakeTree();
+            Search(sc => { });
+            Ui.Tick(f.listView1, 1);
+            string a = Ui.MakeFile(dir + "/list", "a.txt", 3, 1);
+            Ui.Load(f, Ui.Dcl(new[] { a, a, a }));
+            Assert.Equal("", f.statusBarPanel4.Text);
+            Assert.Equal("0 items checked (0 bytes)", f.statusBarPanel5.Text);
+            Ui.Tick(f.listView1, 1);
+            Assert.Equal("3 items", f.statusBarPanel1.Text);
+            Assert.Equal("1 set", f.statusBarPanel2.Text);
+            Assert.Equal("", f.statusBarPanel4.Text);
+            f.Close();
+        }
+
+        [Fact]
         public void SearchBySizeWithExtensionsAndAMinimumGroupsEqualSizes()
         {
             Start("search_mode=size");

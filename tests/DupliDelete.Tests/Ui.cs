@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DupliDelete;
 using Xunit;
@@ -133,9 +134,50 @@ namespace DupliDelete.Tests
                 .Invoke(c, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
         }
 
-        public static void Key(Control c, Keys key)
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")] static extern IntPtr XStringToKeysym(string name);
+        [DllImport("libX11.so.6")] static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, UIntPtr delay);
+        static IntPtr x_display;
+
+        /// <summary>
+        /// A click of the real mouse (through the X server, as a user's click comes) at a point of
+        /// the control, then the UI thread pumped until the condition holds.
+        /// </summary>
+        public static void ClickAt(Control c, int x, int y, Func<bool> until)
         {
-            c.GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
+            if (x_display == IntPtr.Zero)
+                x_display = XOpenDisplay(IntPtr.Zero);
+            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(x, y));
+            XTestFakeMotionEvent(x_display, -1, p.X, p.Y, UIntPtr.Zero);
+            XTestFakeButtonEvent(x_display, 1, true, UIntPtr.Zero);
+            XTestFakeButtonEvent(x_display, 1, false, UIntPtr.Zero);
+            XFlush(x_display);
+            Until(until);
+        }
+
+        /// <summary>Clicks a row's checkbox (the list at its top) where the list draws it.</summary>
+        public static void Tick(CustomControls.ListViewPlus lv, int row)
+        {
+            int state = lv.Items[row].CheckState;
+            Until(() => lv.Items[row].IndentCount == 0 || lv.Items[row].IndentFactor > 0);   // painted
+            ClickAt(lv, lv.Items[row].IndentCount == 0 ? 12 : lv.Items[row].IndentFactor - 9, 21 + 21 * row + 8, () => lv.Items[row].CheckState != state);
+        }
+
+        /// <summary>
+        /// A key of the real keyboard (an X keysym name such as "Delete"): it reaches whatever
+        /// control holds the focus.
+        /// </summary>
+        public static void Key(string keysym, Func<bool> until)
+        {
+            uint code = XKeysymToKeycode(x_display, XStringToKeysym(keysym));
+            XTestFakeKeyEvent(x_display, code, true, UIntPtr.Zero);
+            XTestFakeKeyEvent(x_display, code, false, UIntPtr.Zero);
+            XFlush(x_display);
+            Until(until);
         }
 
         static readonly string root = Path.Combine(Path.GetTempPath(), "duplidelete-tests");
