@@ -64,8 +64,9 @@ namespace DupliDelete
                     FileInfo Fi = new FileInfo(f1.listView1.Items[i].Text);
                     string dir = Fi.DirectoryName;
 
-                    // Appending a backslash keeps a sibling such as "C:\ab" from matching "C:\a".
-                    if (f1.listView1.Items[i].Text.Contains(((string)this.Tag) + "\\"))
+                    // A file in the folder or in any folder under it matches, on Windows paths and
+                    // on Mono's ("/a/b/sub\c.txt"); a sibling such as "C:\ab" does not match "C:\a".
+                    if (FindingDialog.IsExcluded(f1.listView1.Items[i].Text.Substring(0, f1.listView1.Items[i].Text.LastIndexOf('\\')), new string[] { (string)this.Tag }))
                     {
                         isPresent = false;
                         for (int j = 0; j < err.GetErrorCount(); j++)
@@ -93,9 +94,12 @@ namespace DupliDelete
             f1.listView1.DontRedraw = false;
             this.Owner.Invoke((MethodInvoker)delegate
             {
+                f1.listView1.Invalidate();
                 f1.TotalItems();
                 f1.statusBarPanel5.Text = f1.TotalCheckedItems();
                 f1.EnableArrows(false);
+                // What could not be deleted is reported, as Delete checked reports its files.
+                err.ShowErrorWindow();
             });
         }
 

@@ -58,8 +58,14 @@ namespace DupliDelete
                 GlobalBuffers.size_store.Clear();
                 GlobalBuffers.size_tracker1.Clear();
 
+                // Each folder is walked with the ones before it as exclusions, so a file in folders
+                // that overlap is found once.
+                ArrayList walked = new ArrayList(exclusions);
                 foreach (string folder in GlobalBuffers.scan_folders)
-                    FindFiles(folder, exclusions, found);
+                {
+                    FindFiles(folder, (string[])walked.ToArray(typeof(string)), found);
+                    walked.Add(folder);
+                }
 
                 // Files of one size form a group; sizes are kept in the order their second file
                 // was found.
@@ -112,6 +118,8 @@ namespace DupliDelete
 
             this.Invoke(new MethodInvoker(delegate
             {
+                // The progress window goes before the results and their message box show.
+                Hide();
                 if (!cancel_clicked)
                     ShowResults(f1, rows);
                 GlobalBuffers.working = false;
@@ -335,6 +343,11 @@ namespace DupliDelete
             // 
             // FindingDialog
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // The title comes before the size: Mono sizes a window that has neither title nor
+            // control box without its title bar.
+            this.Text = "Searching for duplicates...";
             this.ClientSize = new System.Drawing.Size(397, 132);
             this.ControlBox = false;
             this.Controls.Add(this.groupBox1);
@@ -344,7 +357,6 @@ namespace DupliDelete
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Searching for duplicates...";
             this.Load += new System.EventHandler(this.FindingDialog_Load);
             this.groupBox1.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -13,6 +13,10 @@ namespace DupliDelete
             {
                 components.Dispose();
             }
+            // Mono's Form.Dispose lets go of only every other owned window; one still holding this
+            // form lays it out from its finalizer once this form is gone, and the program ends.
+            foreach (Form owned in this.OwnedForms)
+                owned.Owner = null;
             base.Dispose(disposing);
         }
 
@@ -544,7 +548,7 @@ namespace DupliDelete
             // statusBarPanel4
             // 
             this.statusBarPanel4.Name = "statusBarPanel4";
-            this.statusBarPanel4.Width = 130;
+            this.statusBarPanel4.Width = 220;
             // 
             // statusBarPanel5
             // 

@@ -919,8 +919,8 @@ namespace DupliDelete
 			{
 				// The folder is the text up to the last backslash: "C:\a\b.txt" gives "C:\a". The
 				// loop stops at the first folder that does not exist.
-				if (Directory.Exists(((ListViewItem)listView1.Items[listView1.selectedIndexes[q1]]).Text.Substring(0, ((ListViewItem)listView1.Items[listView1.selectedIndexes[q1]]).Text.LastIndexOf('\\')))){
-					Process.Start(((ListViewItem)listView1.Items[listView1.selectedIndexes[q1]]).Text.Substring(0, ((ListViewItem)listView1.Items[listView1.selectedIndexes[q1]]).Text.LastIndexOf('\\')));}
+				if (Directory.Exists(listView1.Items[listView1.selectedIndexes[q1]].Text.Substring(0, listView1.Items[listView1.selectedIndexes[q1]].Text.LastIndexOf('\\')))){
+					Process.Start(listView1.Items[listView1.selectedIndexes[q1]].Text.Substring(0, listView1.Items[listView1.selectedIndexes[q1]].Text.LastIndexOf('\\')));}
 				else
 				{
 					MessageBox.Show("The containing folder of this file does not exist.", "Duplicate Commander", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -933,8 +933,8 @@ namespace DupliDelete
 		{
 			try {
 				if (listView1.selectedIndexes.Count > 0)
-					if (File.Exists(((ListViewItem)listView1.Items[listView1.selectedIndexes[0]]).Text))
-						Process.Start(((ListViewItem)listView1.Items[listView1.selectedIndexes[0]]).Text);
+					if (File.Exists(listView1.Items[listView1.selectedIndexes[0]].Text))
+						Process.Start(listView1.Items[listView1.selectedIndexes[0]].Text);
 			} catch (Win32Exception) {
 			}
 		}

@@ -11,7 +11,6 @@ namespace DupliDelete
     public class Options : System.Windows.Forms.Form
     {
         public System.Windows.Forms.CheckBox checkBox1;
-        public System.Windows.Forms.CheckBox checkBox2;
         public System.Windows.Forms.CheckBox checkBox3;
         public System.Windows.Forms.CheckBox checkBox4;
         public System.Windows.Forms.CheckBox checkBox5;
@@ -34,7 +33,6 @@ namespace DupliDelete
         {
             string ini = Application.StartupPath + "\\options.ini";
             checkBox1.Checked = INIReader.ReadSettings(ini, "show_delete") == "1";
-            checkBox2.Checked = INIReader.ReadSettings(ini, "show_link") == "1";
             checkBox3.Checked = INIReader.ReadSettings(ini, "highlight_items") == "1";
             checkBox4.Checked = INIReader.ReadSettings(ini, "no_confirm") == "1";
             checkBox5.Checked = INIReader.ReadSettings(ini, "auto_remove_1") == "1";
@@ -55,7 +53,6 @@ namespace DupliDelete
         {
             string ini = Application.StartupPath + "\\options.ini";
             INIWriter.WriteSettings(ini, "show_delete", checkBox1.Checked ? "1" : "0");
-            INIWriter.WriteSettings(ini, "show_link", checkBox2.Checked ? "1" : "0");
             INIWriter.WriteSettings(ini, "highlight_items", checkBox3.Checked ? "1" : "0");
             INIWriter.WriteSettings(ini, "no_confirm", checkBox4.Checked ? "1" : "0");
             INIWriter.WriteSettings(ini, "auto_remove_1", checkBox5.Checked ? "1" : "0");
@@ -77,7 +74,6 @@ namespace DupliDelete
         private void InitializeComponent()
         {
             this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
             this.checkBox3 = new System.Windows.Forms.CheckBox();
             this.checkBox4 = new System.Windows.Forms.CheckBox();
             this.checkBox5 = new System.Windows.Forms.CheckBox();
@@ -100,14 +96,6 @@ namespace DupliDelete
             this.checkBox1.Size = new System.Drawing.Size(360, 20);
             this.checkBox1.TabIndex = 0;
             this.checkBox1.Text = "Show a Delete button on the row under the mouse";
-            // 
-            // checkBox2
-            // 
-            this.checkBox2.Location = new System.Drawing.Point(12, 32);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Size = new System.Drawing.Size(360, 20);
-            this.checkBox2.TabIndex = 1;
-            this.checkBox2.Text = "Show a link button on the row under the mouse";
             // 
             // checkBox3
             // 
@@ -217,7 +205,6 @@ namespace DupliDelete
             this.CancelButton = this.button2;
             this.ClientSize = new System.Drawing.Size(398, 382);
             this.Controls.Add(this.checkBox1);
-            this.Controls.Add(this.checkBox2);
             this.Controls.Add(this.checkBox3);
             this.Controls.Add(this.checkBox4);
             this.Controls.Add(this.checkBox5);

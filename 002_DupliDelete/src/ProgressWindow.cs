@@ -81,6 +81,9 @@ namespace DupliDelete
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // A title before the size (each window sets its own): Mono sizes a window that has
+            // neither title nor control box without the title bar that a later title adds.
+            this.Text = "Working...";
             this.ClientSize = new System.Drawing.Size(317, 130);
             this.ControlBox = false;
             this.Controls.Add(this.button1);

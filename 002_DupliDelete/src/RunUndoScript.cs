@@ -26,10 +26,10 @@ namespace DupliDelete
         private void button1_Click(object sender, EventArgs e)
         {
             // File.Copy refuses an existing destination, so the link that replaced each file goes
-            // first.
+            // first, but only where its source is there to restore it.
             foreach (ListViewItem lvi in listView1.Items)
             {
-                if (File.Exists(lvi.SubItems[2].Text))
+                if (File.Exists(lvi.SubItems[2].Text) && File.Exists(lvi.SubItems[1].Text))
                     File.Delete(lvi.SubItems[2].Text);
             }
             try
@@ -48,6 +48,14 @@ namespace DupliDelete
         private void button2_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        private void RunUndoScript_Load(object sender, EventArgs e)
+        {
+            // The rows came before the window: laid out again, the list draws its column headers
+            // under Mono.
+            listView1.BeginUpdate();
+            listView1.EndUpdate();
         }
 
         #region Windows Form Designer generated code
@@ -128,6 +136,7 @@ namespace DupliDelete
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Run undo script";
+            this.Load += new System.EventHandler(this.RunUndoScript_Load);
             this.ResumeLayout(false);
         }
         #endregion

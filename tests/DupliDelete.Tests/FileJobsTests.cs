@@ -71,20 +71,34 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
-        public void DeleteContainingFolderRemovesTheFolderAndItsRows()
+        public void DeleteContainingFolderRemovesItsFilesAndRowsAndReportsWhatStays()
         {
             Start();
-            LoadTwoGroups();
-            Ui.Mouse(f.listView1, "OnMouseDown", 200, 21 + 4 * 21 + 5);  // b1
-            var seen = Ui.Answer(() => Ui.Press(f, "toolStripMenuItem6"),
-                d => { ((DeleteFolder)d).listBox1.SelectedIndex = ((DeleteFolder)d).listBox1.Items.Count - 1; Ui.Click("OK")(d); },
-                Ui.Click("Yes"), Ui.Wait);
+            string[] b = { Ui.MakeFile(dir + "/b", "b1.txt", 20, 5), Ui.MakeFile(dir + "/b", "b2.txt", 20, 5), Ui.MakeFile(dir + "/b/sub", "b3.txt", 20, 5) };
+            string locked = Ui.MakeFile(dir + "/b/sub", "locked.txt", 1, 5);
+            Ui.Load(f, Ui.Dcl(new[] { Ui.MakeFile(dir + "/a", "a1.txt", 10, 5), Ui.MakeFile(dir + "/a", "a2.txt", 10, 5) }, b));
+            int painted = 0;
+            f.listView1.Paint += (s, e) => painted = f.listView1.Items.Count;
+            System.Diagnostics.Process.Start("chattr", "+i \"" + dir + "/b/sub/locked.txt\"").WaitForExit();
+            try
+            {
+                Ui.Mouse(f.listView1, "OnMouseDown", 200, 21 + 4 * 21 + 5);  // b1
+                // The window closes before its thread updates the list and the totals.
+                var seen = Ui.Answer(() => { Ui.Press(f, "toolStripMenuItem6"); Ui.Until(() => f.statusBarPanel1.Text == "2 items"); },
+                    d => { ((DeleteFolder)d).listBox1.SelectedIndex = ((DeleteFolder)d).listBox1.Items.Count - 1; Ui.Click("OK")(d); },
+                    Ui.Click("Yes"), Ui.Wait, Ui.Click("OK"));
 
-            Assert.Contains(seen, s => s.Contains("You are about to delete \"" + dir + "/b\""));
-            Assert.False(Directory.Exists(dir + "/b"));
-            // The window closes before its thread updates the list and the totals.
-            Assert.True(Ui.Until(() => f.statusBarPanel1.Text == "2 items"));
-            Assert.Equal(new[] { "|", "a1.txt", "a2.txt" }, Names());
+                Assert.Contains(seen, s => s.Contains("You are about to delete \"" + dir + "/b\""));
+                Assert.Contains(seen, s => s.Contains("The following could not be deleted."));
+                Assert.True(File.Exists(locked));
+                Assert.False(b.Any(File.Exists));
+                Assert.Equal(new[] { "|", "a1.txt", "a2.txt" }, Names());
+                Assert.True(Ui.Until(() => painted == 3));
+            }
+            finally
+            {
+                System.Diagnostics.Process.Start("chattr", "-i \"" + dir + "/b/sub/locked.txt\"").WaitForExit();
+            }
             f.Close();
         }
 

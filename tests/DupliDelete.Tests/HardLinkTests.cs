@@ -57,6 +57,22 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
+        public void TheUndoScriptKeepsAFileItCannotRestore()
+        {
+            Start();
+            string a = Ui.MakeFile(dir, "a.txt", 8, 1), k = Ui.MakeFile(dir, "k.txt", 8, 1);
+            Ui.Load(f, Ui.Dcl(new[] { a, k }));
+            Ui.Tick(f.listView1, 2);               // k stays, a becomes a link to it
+            string script = Path.Combine(dir, "undo.dds");
+            Ui.Answer(() => Ui.Press(f, "toolStripButton3"), Ui.Click("Yes"), Ui.Click("Yes"), Ui.FileName(script), Ui.Wait);
+            File.Delete(k);
+
+            Ui.Answer(() => Ui.Press(f, "runUndoScriptToolStripMenuItem"), Ui.FileName(script), w => { Ui.Click("Run")(w); w.Close(); });
+            Assert.Equal(new string('A', 8), File.ReadAllText(a));
+            f.Close();
+        }
+
+        [Fact]
         public void AFailedLinkKeepsTheFileAndIsReported()
         {
             Start();

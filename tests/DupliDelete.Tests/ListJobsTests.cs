@@ -238,7 +238,8 @@ namespace DupliDelete.Tests
         public void AddFolderAsExclusionSavesItAndDropsItsFiles()
         {
             Start();
-            LoadTwoGroups();
+            Ui.Load(f, Ui.Dcl(new[] { Ui.MakeFile(dir + "/a", "a1.txt", 10, 5), Ui.MakeFile(dir + "/a", "a2.txt", 10, 5) },
+                new[] { Ui.MakeFile(dir + "/b", "b1.txt", 20, 5), Ui.MakeFile(dir + "/b", "b2.txt", 20, 5), Ui.MakeFile(dir + "/b/sub", "b3.txt", 20, 5) }));
             Select(5);
             Ui.Answer(() => Ui.Press(f, "addFolderAsexceptionToolStripMenuItem"),
                 d => { Ui.AllControls(d).OfType<ListBox>().First().SelectedIndex = 0; Ui.Click("OK")(d); },
@@ -246,6 +247,25 @@ namespace DupliDelete.Tests
 
             Assert.Contains(dir + "/b\\", INIReader.ReadPluralSettings(Ui.Ini, "folder_exclusions"));
             Assert.Equal(new[] { "", "a1.txt", "a2.txt" }, Ui.Texts(f).Select(t => t.Substring(t.LastIndexOf('\\') + 1)).ToArray());
+            f.Close();
+        }
+
+        [Fact]
+        public void OpenStartsTheRowsFileAndOpenContainingFolderLooksForItsFolder()
+        {
+            Start();
+            string script = Ui.MakeFile(dir + "/run", "open.sh", 1, 1), gone = Ui.MakeFile(dir + "/gone", "g.txt", 1, 1);
+            File.WriteAllText(script, "#!/bin/sh\ntouch \"" + dir + "/opened\"\n");
+            Process.Start("chmod", "+x \"" + dir + "/run/open.sh\"").WaitForExit();
+            Ui.Load(f, Ui.Dcl(new[] { script, gone }));
+            Directory.Delete(dir + "/gone", true);
+
+            Select(1);
+            Ui.Press(f, "toolStripMenuItem5");
+            Assert.True(Ui.Until(() => File.Exists(dir + "/opened")));
+            Select(2);
+            var seen = Ui.Answer(() => Ui.Press(f, "toolStripMenuItem3"));
+            Assert.Contains(seen, s => s.Contains("The containing folder of this file does not exist."));
             f.Close();
         }
 

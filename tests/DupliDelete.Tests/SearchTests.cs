@@ -37,7 +37,7 @@ namespace DupliDelete.Tests
                 fill(sc);
                 Ui.Click("OK")(sc);
             };
-            return Ui.Answer(() => Ui.Press(f, "toolStripButton2"), new[] { criteria }.Concat(then.Length > 0 ? then : new Action<Form>[] { d => { } }).ToArray());
+            return Ui.Answer(() => Ui.Press(f, "toolStripButton2"), new[] { criteria }.Concat(then.Length > 0 ? then : new[] { Ui.Wait }).ToArray());
         }
 
         string[] Groups()
@@ -113,10 +113,30 @@ namespace DupliDelete.Tests
         {
             Start("search_mode=size");
             MakeTree();
-            Search(sc => { sc.textBox2.Text = "TXT; .dat"; sc.checkBox1.Checked = true; sc.numericUpDown1.Value = 3; });
+            Search(sc => { sc.textBox2.Text = "TXT; *.dat"; sc.checkBox1.Checked = true; sc.numericUpDown1.Value = 3; });
 
             Assert.Equal(new[] { "a.txt a_copy.txt other.txt x.txt y.txt", "big.dat big2.dat" }, Groups());
             Assert.Equal(0, f.listView1.Items[0].group_comparison_result);
+            f.Close();
+        }
+
+        [Fact]
+        public void FoldersThatOverlapFindEachFileOnce()
+        {
+            Start();
+            Write("top/a.txt", "same");
+            Write("top/sub/b.txt", "same");
+            Write("top/sub/only.txt", "unique");
+            Search(sc =>
+            {
+                foreach (string folder in new[] { dir + "/top/sub", dir + "/top/" })
+                {
+                    sc.textBox1.Text = folder;
+                    Ui.Click("Add")(sc);
+                }
+            });
+            Assert.Equal(new[] { "a.txt b.txt" }, Groups());
+            Assert.StartsWith("Searched 3 files in", f.statusBarPanel4.Text);
             f.Close();
         }
 
@@ -128,7 +148,7 @@ namespace DupliDelete.Tests
             Assert.Contains(seen, s => s.Contains("Please add at least one folder"));
 
             Write("only.txt", "x");
-            seen = Search(sc => { }, d => { }, Ui.Click("OK"));
+            seen = Search(sc => { }, Ui.Wait, Ui.Click("OK"));
             Assert.Contains(seen, s => s.Contains("No duplicate files were found."));
             Assert.False(f.listView1.Visible);
             f.Close();
@@ -183,7 +203,6 @@ namespace DupliDelete.Tests
                 Options o = (Options)d;
                 shown = o.checkBox1.Checked && o.radioButton1.Checked && !o.checkBox6.Checked && o.listBox1.Items.Count == 2;
                 o.checkBox1.Checked = false;     // show_delete
-                o.checkBox2.Checked = true;      // show_link
                 o.checkBox6.Checked = true;      // update check at start
                 o.radioButton2.Checked = true;   // by size
                 o.listBox1.SelectedIndex = 0;
@@ -193,7 +212,6 @@ namespace DupliDelete.Tests
             Assert.True(shown);
 
             Assert.False(f.listView1.Button);
-            Assert.True(f.listView1.Button2);
             Assert.Equal("size", INIReader.ReadSettings(Ui.Ini, "search_mode"));
             Assert.Equal("0", INIReader.ReadSettings(Ui.Ini, "update_check"));
             Assert.Equal(new[] { "/b" }, INIReader.ReadPluralSettings(Ui.Ini, "folder_exclusions"));

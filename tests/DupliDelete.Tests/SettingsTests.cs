@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DupliDelete;
 using Xunit;
@@ -40,6 +41,37 @@ namespace DupliDelete.Tests
             Assert.Equal("DupliDelete 0.1", f.Text);
             Assert.Equal(0, INIReader.ReadSettingsInt(Ui.Ini, "first_time"));
             f.Close();
+        }
+
+        [Fact]
+        public void AnErrorThatReachesTheMessageLoopIsShownAndTheProgramGoesOnWhenIgnored()
+        {
+            Ui.Options("first_time=0", "dont_warn_ntfs=1", "update_check=1");
+            string bad = Path.Combine(Ui.Folder(), "notes.dcl");
+            File.WriteAllText(bad, "not a list");
+            bool alive = false, ignored = false;
+            int step = 0;
+            // File > Load file list by the real mouse, once the program's own window is up.
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                Form1 main = Application.OpenForms.OfType<Form1>().FirstOrDefault();
+                if (main == null || Application.OpenForms.Cast<Form>().Any(w => w.Modal))
+                    return;
+                ToolStripItem item = Ui.Field<ToolStripMenuItem>(main, step == 0 ? "fileToolStripMenuItem" : "loadFileListToolStripMenuItem");
+                if (step++ < 2)
+                    Ui.ClickAt(item.Owner, item.Bounds.X + 10, item.Bounds.Y + item.Bounds.Height / 2, () => true);
+                else if (ignored)
+                {
+                    t.Stop();
+                    alive = main.Visible;
+                    main.Close();
+                }
+            };
+            t.Start();
+            var seen = Ui.Answer(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null), Ui.FileName(bad), d => { ignored = true; Ui.Click("Ignore")(d); });
+            Assert.Contains(seen, s => s.Contains("An unhandled exception has occurred"));
+            Assert.True(alive);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace DupliDelete.Tests
                     Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
                     // A progress window can close itself before a tick sees it; its Wait is then
                     // passed over, so the next window still gets its own answer.
-                    if (answer == Wait && !(f is ProgressWindow || f is DeletingFolderWindow))
+                    if (answer == Wait && !(f is ProgressWindow || f is DeletingFolderWindow || f is FindingDialog))
                         answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
                     Form form = f;
                     form.BeginInvoke(new MethodInvoker(() => answer(form)));
