@@ -141,7 +141,8 @@ namespace DupliDelete.Tests
         [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
         [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
         [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, UIntPtr delay);
-        static IntPtr x_display;
+        static IntPtr x_display_open;
+        static IntPtr x_display { get { return x_display_open != IntPtr.Zero ? x_display_open : (x_display_open = XOpenDisplay(IntPtr.Zero)); } }
 
         /// <summary>
         /// A click of the real mouse (through the X server, as a user's click comes) at a point of
@@ -149,8 +150,6 @@ namespace DupliDelete.Tests
         /// </summary>
         public static void ClickAt(Control c, int x, int y, Func<bool> until)
         {
-            if (x_display == IntPtr.Zero)
-                x_display = XOpenDisplay(IntPtr.Zero);
             System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(x, y));
             XTestFakeMotionEvent(x_display, -1, p.X, p.Y, UIntPtr.Zero);
             XTestFakeButtonEvent(x_display, 1, true, UIntPtr.Zero);
