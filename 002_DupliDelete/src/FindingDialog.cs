@@ -118,8 +118,6 @@ namespace DupliDelete
 
             this.Invoke(new MethodInvoker(delegate
             {
-                // The progress window goes before the results and their message box show.
-                Hide();
                 if (!cancel_clicked)
                     ShowResults(f1, rows);
                 GlobalBuffers.working = false;
@@ -282,8 +280,6 @@ namespace DupliDelete
             GlobalBuffers.duration = "Searched " + GlobalBuffers.file_count + " files in " + (DateTime.Now - GlobalBuffers.tick_before).TotalSeconds.ToString("0.0") + " s";
             f1.statusBarPanel4.Text = GlobalBuffers.duration;
             f1.statusBarPanel5.Text = f1.TotalCheckedItems();
-            if (rows.Count == 0)
-                MessageBox.Show(f1, "No duplicate files were found.", "DupliDelete", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         #region Windows Form Designer generated code

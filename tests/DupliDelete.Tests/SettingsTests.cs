@@ -58,9 +58,13 @@ namespace DupliDelete.Tests
                 Form1 main = Application.OpenForms.OfType<Form1>().FirstOrDefault();
                 if (main == null || Application.OpenForms.Cast<Form>().Any(w => w.Modal))
                     return;
-                ToolStripItem item = Ui.Field<ToolStripMenuItem>(main, step == 0 ? "fileToolStripMenuItem" : "loadFileListToolStripMenuItem");
-                if (step++ < 2)
+                ToolStripMenuItem file = Ui.Field<ToolStripMenuItem>(main, "fileToolStripMenuItem");
+                ToolStripItem item = step == 0 ? file : Ui.Field<ToolStripMenuItem>(main, "loadFileListToolStripMenuItem");
+                if (step == 0 || (step == 1 && file.DropDown.Visible))
+                {
                     Ui.ClickAt(item.Owner, item.Bounds.X + 10, item.Bounds.Y + item.Bounds.Height / 2, () => true);
+                    step++;
+                }
                 else if (ignored)
                 {
                     t.Stop();
