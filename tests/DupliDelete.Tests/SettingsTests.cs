@@ -59,11 +59,13 @@ namespace DupliDelete.Tests
                 if (main == null || Application.OpenForms.Cast<Form>().Any(w => w.Modal))
                     return;
                 ToolStripMenuItem file = Ui.Field<ToolStripMenuItem>(main, "fileToolStripMenuItem");
-                ToolStripItem item = step == 0 ? file : Ui.Field<ToolStripMenuItem>(main, "loadFileListToolStripMenuItem");
-                if (step == 0 || (step == 1 && file.DropDown.Visible))
+                ToolStripItem item = file.DropDown.Visible ? Ui.Field<ToolStripMenuItem>(main, "loadFileListToolStripMenuItem") : file;
+                // File is clicked again every half second until its menu is open, then Load once.
+                if (step >= 0 && (file.DropDown.Visible || step++ % 5 == 0))
                 {
                     Ui.ClickAt(item.Owner, item.Bounds.X + 10, item.Bounds.Y + item.Bounds.Height / 2, () => true);
-                    step++;
+                    if (file.DropDown.Visible)
+                        step = -1;
                 }
                 else if (ignored)
                 {
@@ -74,6 +76,7 @@ namespace DupliDelete.Tests
             };
             t.Start();
             var seen = Ui.Answer(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null), Ui.FileName(bad), d => { ignored = true; Ui.Click("Ignore")(d); });
+            t.Dispose();   // used after the run, so the collector does not take the ticking timer
             Assert.Contains(seen, s => s.Contains("An unhandled exception has occurred"));
             Assert.True(alive);
         }
