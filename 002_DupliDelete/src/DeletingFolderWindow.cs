@@ -64,9 +64,9 @@ namespace DupliDelete
                     FileInfo Fi = new FileInfo(f1.listView1.Items[i].Text);
                     string dir = Fi.DirectoryName;
 
-                    // A file in the folder or in any folder under it matches, on Windows paths and
-                    // on Mono's ("/a/b/sub\c.txt"); a sibling such as "C:\ab" does not match "C:\a".
-                    if (FindingDialog.IsExcluded(f1.listView1.Items[i].Text.Substring(0, f1.listView1.Items[i].Text.LastIndexOf('\\')), new string[] { (string)this.Tag }))
+                    // A file in the folder or in any folder under it matches; a sibling such as
+                    // "C:\ab" does not match "C:\a".
+                    if (FindingDialog.IsInFolder(f1.listView1.Items[i].Text, (string)this.Tag))
                     {
                         isPresent = false;
                         for (int j = 0; j < err.GetErrorCount(); j++)

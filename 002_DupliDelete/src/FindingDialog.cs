@@ -175,6 +175,15 @@ namespace DupliDelete
             return false;
         }
 
+        /// <summary>
+        /// Whether a listed file (folder + "\\" + name) lies in the folder or in any folder under
+        /// it, on Windows paths and on Mono's ("/a/b/sub\c.txt").
+        /// </summary>
+        public static bool IsInFolder(string file, string folder)
+        {
+            return IsExcluded(file.Substring(0, file.LastIndexOf('\\')), new string[] { folder });
+        }
+
         private static bool IsIncluded(FileInfo fi)
         {
             if (GlobalBuffers.scan_inclusions != null && GlobalBuffers.scan_inclusions.Length > 0

@@ -1132,7 +1132,7 @@ namespace DupliDelete
                     {
                         // A file in the folder or in any folder under it, as DeletingFolderWindow
                         // matches them.
-                        if (listView1.Items[i].IndentCount == 1 && FindingDialog.IsExcluded(listView1.Items[i].Text.Substring(0, listView1.Items[i].Text.LastIndexOf('\\')), new string[] { (string)ae.Tag }))
+                        if (listView1.Items[i].IndentCount == 1 && FindingDialog.IsInFolder(listView1.Items[i].Text, (string)ae.Tag))
                         {
                             if (i > 0 && listView1.Items[i - 1].IndentCount == 0 && ((i < listView1.Items.Count - 1 && listView1.Items[i + 1].IndentCount == 0) || i == listView1.Items.Count - 1))
                             {
