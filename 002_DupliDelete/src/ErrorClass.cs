@@ -78,6 +78,14 @@ namespace DupliDelete
             InitializeComponent();
         }
 
+        private void ErrorWindow_Load(object sender, System.EventArgs e)
+        {
+            // The rows came before the window: laid out again, the list draws its column headers
+            // under Mono.
+            listView1.BeginUpdate();
+            listView1.EndUpdate();
+        }
+
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
@@ -139,6 +147,7 @@ namespace DupliDelete
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Text = "Errors";
+            this.Load += new System.EventHandler(this.ErrorWindow_Load);
             this.ResumeLayout(false);
         }
         #endregion

@@ -318,7 +318,7 @@ namespace DupliDelete
             this.label1.AutoEllipsis = true;
             this.label1.Location = new System.Drawing.Point(6, 14);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(370, 13);
+            this.label1.Size = new System.Drawing.Size(370, 16);
             this.label1.TabIndex = 0;
             this.label1.Text = "Searching...";
             // 
@@ -326,7 +326,7 @@ namespace DupliDelete
             // 
             this.label2.Location = new System.Drawing.Point(6, 72);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(370, 13);
+            this.label2.Size = new System.Drawing.Size(370, 16);
             this.label2.TabIndex = 2;
             // 
             // progressBar1

@@ -99,7 +99,7 @@ namespace DupliDelete
             // 
             // checkBox3
             // 
-            this.checkBox3.Location = new System.Drawing.Point(12, 54);
+            this.checkBox3.Location = new System.Drawing.Point(12, 32);
             this.checkBox3.Name = "checkBox3";
             this.checkBox3.Size = new System.Drawing.Size(360, 20);
             this.checkBox3.TabIndex = 2;
@@ -107,7 +107,7 @@ namespace DupliDelete
             // 
             // checkBox4
             // 
-            this.checkBox4.Location = new System.Drawing.Point(12, 76);
+            this.checkBox4.Location = new System.Drawing.Point(12, 54);
             this.checkBox4.Name = "checkBox4";
             this.checkBox4.Size = new System.Drawing.Size(360, 20);
             this.checkBox4.TabIndex = 3;
@@ -115,7 +115,7 @@ namespace DupliDelete
             // 
             // checkBox5
             // 
-            this.checkBox5.Location = new System.Drawing.Point(12, 98);
+            this.checkBox5.Location = new System.Drawing.Point(12, 76);
             this.checkBox5.Name = "checkBox5";
             this.checkBox5.Size = new System.Drawing.Size(360, 20);
             this.checkBox5.TabIndex = 4;
@@ -123,7 +123,7 @@ namespace DupliDelete
             // 
             // checkBox6
             // 
-            this.checkBox6.Location = new System.Drawing.Point(12, 120);
+            this.checkBox6.Location = new System.Drawing.Point(12, 98);
             this.checkBox6.Name = "checkBox6";
             this.checkBox6.Size = new System.Drawing.Size(360, 20);
             this.checkBox6.TabIndex = 5;
@@ -131,7 +131,7 @@ namespace DupliDelete
             // 
             // checkBox7
             // 
-            this.checkBox7.Location = new System.Drawing.Point(12, 142);
+            this.checkBox7.Location = new System.Drawing.Point(12, 120);
             this.checkBox7.Name = "checkBox7";
             this.checkBox7.Size = new System.Drawing.Size(360, 20);
             this.checkBox7.TabIndex = 6;
@@ -139,7 +139,7 @@ namespace DupliDelete
             // 
             // radioButton1
             // 
-            this.radioButton1.Location = new System.Drawing.Point(12, 166);
+            this.radioButton1.Location = new System.Drawing.Point(12, 144);
             this.radioButton1.Name = "radioButton1";
             this.radioButton1.Size = new System.Drawing.Size(360, 20);
             this.radioButton1.TabIndex = 7;
@@ -147,7 +147,7 @@ namespace DupliDelete
             // 
             // radioButton2
             // 
-            this.radioButton2.Location = new System.Drawing.Point(12, 188);
+            this.radioButton2.Location = new System.Drawing.Point(12, 166);
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Size = new System.Drawing.Size(360, 20);
             this.radioButton2.TabIndex = 8;
@@ -157,7 +157,7 @@ namespace DupliDelete
             // 
             this.groupBox1.Controls.Add(this.listBox1);
             this.groupBox1.Controls.Add(this.button3);
-            this.groupBox1.Location = new System.Drawing.Point(7, 212);
+            this.groupBox1.Location = new System.Drawing.Point(7, 190);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(384, 130);
             this.groupBox1.TabIndex = 9;
@@ -183,7 +183,7 @@ namespace DupliDelete
             // 
             // button1
             // 
-            this.button1.Location = new System.Drawing.Point(214, 350);
+            this.button1.Location = new System.Drawing.Point(214, 328);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(85, 25);
             this.button1.TabIndex = 10;
@@ -192,7 +192,7 @@ namespace DupliDelete
             // 
             // button2
             // 
-            this.button2.Location = new System.Drawing.Point(306, 350);
+            this.button2.Location = new System.Drawing.Point(306, 328);
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(85, 25);
             this.button2.TabIndex = 11;
@@ -203,7 +203,7 @@ namespace DupliDelete
             // 
             this.AcceptButton = this.button1;
             this.CancelButton = this.button2;
-            this.ClientSize = new System.Drawing.Size(398, 382);
+            this.ClientSize = new System.Drawing.Size(398, 360);
             this.Controls.Add(this.checkBox1);
             this.Controls.Add(this.checkBox3);
             this.Controls.Add(this.checkBox4);
