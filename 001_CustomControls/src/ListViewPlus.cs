@@ -808,6 +808,18 @@ namespace CustomControls
                 if (Parent.selectedIndexes.IndexOf(index) != -1)
                     Parent.selectedIndexes.RemoveAt(Parent.selectedIndexes.IndexOf(index));
 
+                for (int i = 0; i < Parent.checkedIndexes.Count; i++)
+                {
+                    if (Parent.checkedIndexes[i] > index)
+                        Parent.checkedIndexes[i]--;
+                }
+
+                for (int i = 0; i < Parent.selectedIndexes.Count; i++)
+                {
+                    if (Parent.selectedIndexes[i] > index)
+                        Parent.selectedIndexes[i]--;
+                }
+
                 if (Parent.lightlyHighlightedIndexes.IndexOf(index) != -1)
                     Parent.lightlyHighlightedIndexes.RemoveAt(Parent.lightlyHighlightedIndexes.IndexOf(index));
 

@@ -249,8 +249,8 @@ namespace DupliDelete
 
                     if (listView1.selectedIndexes[0] > 0 && listView1.Items[listView1.selectedIndexes[0] - 1].IndentCount == 0 && (listView1.selectedIndexes[0] == listView1.Items.Count - 1 || listView1.Items[listView1.selectedIndexes[0] + 1].IndentCount == 0))
                     {
-                        listView1.Items.RemoveAt(listView1.selectedIndexes[0] - 1);
-                        listView1.Items.RemoveAt(listView1.selectedIndexes[0] - 1);
+                        listView1.Items.RemoveAt(index - 1);
+                        listView1.Items.RemoveAt(index - 1);
                         if (index - 1 == listView1.Items.Count)
                             index = index - 2;
                     }

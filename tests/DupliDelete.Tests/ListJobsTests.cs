@@ -222,6 +222,26 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
+        public void AfterRowsLeaveTheListDeleteSelectedDeletesTheSelectedFileAndUncheckAllLeavesNoneChecked()
+        {
+            Start();
+            LoadTwoGroups();
+            string b2 = f.listView1.Items[5].Text, b3 = f.listView1.Items[6].Text;
+            Select(5);
+            Ui.Tick(f.listView1, 1);
+            Ui.Press(f, "removeAllCheckedItemsFromListToolStripMenuItem");
+            Ui.Press(f, "selectAllToolStripMenuItem");
+            var seen = Ui.Answer(() => Ui.Press(f, "toolStripButton26"), Ui.Click("Yes"));
+            Assert.Contains(seen, s => s.Contains("delete the selected file?"));
+            Assert.False(File.Exists(b2));
+            Assert.True(File.Exists(b3));
+
+            Ui.Press(f, "uncheckAllItemsToolStripMenuItem");
+            Assert.Empty(f.listView1.checkedIndexes);
+            f.Close();
+        }
+
+        [Fact]
         public void AGroupHeadersCheckboxChecksAndUnchecksAllItsFiles()
         {
             Start();
