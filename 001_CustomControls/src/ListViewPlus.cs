@@ -296,9 +296,9 @@ namespace CustomControls
 
         protected virtual void ColumnResized(System.EventArgs e)
         {
-            // The Delete button sits right after the first three columns, so the control needs at
-            // least three columns whenever this runs.
-            this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
+            // The Delete button sits right after the first three columns, when there are three.
+            if (Columns.Count > 2)
+                this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
         }
 
         private void ListViewPlus_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -333,6 +333,7 @@ namespace CustomControls
                     e.Graphics.DrawImage(selected_header, next_x, 0, this.Columns[i].ColumnWidth + 15, 21);
 
                 e.Graphics.ResetClip();
+                mr.Dispose();
                 e.Graphics.DrawImage(sizing_grip, next_x, 0, sizing_grip.Width, 21);
 
                 e.Graphics.DrawString(
@@ -376,6 +377,7 @@ namespace CustomControls
             this.Width+35,
             21);
             e.Graphics.ResetClip();
+            mr2.Dispose();
 
             Region mr3 = new Region(new Rectangle(next_x, 0, sizing_grip.Width, 21));
 
@@ -389,6 +391,7 @@ namespace CustomControls
                 sizing_grip.Width,
                 21);
             e.Graphics.ResetClip();
+            mr3.Dispose();
 
 
 
@@ -453,6 +456,7 @@ namespace CustomControls
 									if(Items[i].Bold && q==0)
 									{
 									
+										f3.Dispose();
 										f3 = new Font("Courier", System.Convert.ToSingle(8), FontStyle.Bold);
 										
 										// A group header is a bold row; its comparison result
@@ -466,6 +470,7 @@ namespace CustomControls
 									}
 									else
 									{
+										f3.Dispose();
 										f3 = new Font("Courier", System.Convert.ToSingle(8), FontStyle.Regular);
 	
 									}
@@ -475,11 +480,11 @@ namespace CustomControls
 										text = Items[i].Text;
 									else
 									{
-										// Sub-item text is read only when there is more than one
-										// sub-item; index 0 always holds the item's own Text, so a
-										// row with only that one gets empty cells in the other
+										// Sub-item text is read only for a column the row has a
+										// sub-item for; index 0 always holds the item's own Text, so
+										// a row with fewer sub-items gets empty cells in the other
 										// columns.
-										if(Items[i].SubItems.Count > 1)
+										if(Items[i].SubItems.Count > q)
 											text = Items[i].SubItems[q].Text;
 										else
 											text = "";
@@ -497,6 +502,7 @@ namespace CustomControls
 										System.Convert.ToSingle (q==0? next_x3+20 : x-(this.Checkboxes?9:0)-IndentSpacing*Items[i].IndentCount), 
 										System.Convert.ToSingle (y+3+AnimationFactorY));
 									e.Graphics.ResetClip();
+									m.Dispose();
 									x+=Columns[q].ColumnWidth;
 
 									// The checkbox is drawn 17 pixels left of the text start and
@@ -563,6 +569,7 @@ namespace CustomControls
 								}
 								if(Items[i].Bold && q==0)
 								{
+									f3.Dispose();
 									f3 = new Font("Courier", System.Convert.ToSingle(8), FontStyle.Bold);
 									if(Items[i].group_comparison_result == 1)
 										e.Graphics.DrawImage(true_dup, next_x3+2, y);
@@ -574,6 +581,7 @@ namespace CustomControls
 								}
 								else
 								{
+									f3.Dispose();
 									f3 = new Font("Courier", System.Convert.ToSingle(8), FontStyle.Regular);
 								}
 								
@@ -582,7 +590,7 @@ namespace CustomControls
 									text = Items[i].Text;
 								else
 								{
-									if(Items[i].SubItems.Count > 1)
+									if(Items[i].SubItems.Count > q)
 										text = Items[i].SubItems[q].Text;
 									else
 										text = "";
@@ -597,6 +605,7 @@ namespace CustomControls
 									System.Convert.ToSingle (q==0? next_x3+20 : x-(this.Checkboxes?9:0)-IndentSpacing*Items[i].IndentCount), 
 									System.Convert.ToSingle (y+3+AnimationFactorY));
 								e.Graphics.ResetClip();
+								m.Dispose();
 								x+=Columns[q].ColumnWidth;
                                 if (Checkboxes && q == 0 && Columns[q].ColumnWidth > next_x3)
 								{
@@ -636,6 +645,7 @@ namespace CustomControls
                         // button.
                         if (i == ButtonDisplayIndex && this.Button == true)
                         {
+                            f3.Dispose();
                             f3 = new Font(SystemFonts.MessageBoxFont, FontStyle.Bold);
                             if (!ButtonOn)
                             {
@@ -659,6 +669,7 @@ namespace CustomControls
 				else
 					break;
 			}
+			f3.Dispose();
 		}
 
         //custom events
@@ -764,6 +775,14 @@ namespace CustomControls
 
             public override void AddRange(ICollection c)
             {
+                // Each item gets its list, its position and its sort entry, as Add gives them.
+                int index = Count;
+                foreach (ListViewItemPlus value in c)
+                {
+                    value.ListView = Parent;
+                    value.ItemIndex = index++;
+                    Parent.SortData.Add(value.ItemIndex);
+                }
                 base.AddRange(c);
                 if (!Parent.DontRedraw)
                 {
@@ -847,8 +866,8 @@ namespace CustomControls
                 for (int i = index; i < Count; i++)
                     this[i].ItemIndex--;
 
-                // The scroll maximum is set to the item count here, while Paint overwrites it with
-                // Count - 16 on the next redraw.
+                // The scroll maximum is set to the item count here, while Paint overwrites it from
+                // the rows that fit on the next redraw.
                 Parent.vScrollBar1.Maximum = Count;
 
                 if (!Parent.DontRedraw)
@@ -875,6 +894,22 @@ namespace CustomControls
             public void Insert(int index, System.Windows.Forms.ListViewItem value)  
             {
                 base.Insert( index, value );
+
+                // The new item gets its list and position; every later position moves up by one,
+                // in the items and in the selected and checked lists, as RemoveAt moves them down.
+                ((ListViewItemPlus)value).ListView = Parent;
+                for (int i = index; i < Count; i++)
+                    this[i].ItemIndex = i;
+                for (int i = 0; i < Parent.selectedIndexes.Count; i++)
+                {
+                    if (Parent.selectedIndexes[i] >= index)
+                        Parent.selectedIndexes[i]++;
+                }
+                for (int i = 0; i < Parent.checkedIndexes.Count; i++)
+                {
+                    if (Parent.checkedIndexes[i] >= index)
+                        Parent.checkedIndexes[i]++;
+                }
 
                 if (value.Selected == true)
                     Parent.selectedIndexes.Add(index);
@@ -1032,7 +1067,7 @@ namespace CustomControls
                 }
                 set
                 {
-                    if (ListView.selectedIndexes.Contains(ItemIndex))
+                    if (value == true && ListView.selectedIndexes.Contains(ItemIndex))
                         ListView.selectedIndexes[
                             ListView.selectedIndexes.IndexOf(ItemIndex)] = ItemIndex;
                     else
@@ -1338,7 +1373,7 @@ namespace CustomControls
                 if (e.Y < ItemStartY)
                 {
                     itemnum = -1;
-                    column = GetColumnAtPosition(e.X);
+                    column = GetColumnAtPosition(e.X + hScrollBar1.Value);
                     OnHeaderClick(new MouseHeaderArgs(column));       
                 }
 
@@ -1353,11 +1388,11 @@ namespace CustomControls
                     return;
                 int tmp_itemstart;
                 int tmp_itemfactor;
-                tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(itemnum);
-                if(this.Items[itemnum].IndentCount == 0)
-                    tmp_itemfactor = this.Items[itemnum].IndentFactor;
+                tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(VisibleItemToRealItem(itemnum));
+                if(this.Items[VisibleItemToRealItem(itemnum)].IndentCount == 0)
+                    tmp_itemfactor = this.Items[VisibleItemToRealItem(itemnum)].IndentFactor;
                 else
-                    tmp_itemfactor = this.Items[itemnum].IndentFactor - 17;
+                    tmp_itemfactor = this.Items[VisibleItemToRealItem(itemnum)].IndentFactor - 17;
                 if (!(this.Checkboxes && e.X >= tmp_itemfactor && (e.X <= tmp_itemfactor + 17
                      || (e.X >= ButtonX && e.X <= ButtonX + 75)) && Button))
                 {
@@ -1378,7 +1413,8 @@ namespace CustomControls
                     }
                 }
                   
-                ItemRightClicked(new ItemRightClickedEventArgs(VisibleItemToRealItem(itemnum)));
+                if (ItemRightClicked != null)
+                    ItemRightClicked(new ItemRightClickedEventArgs(VisibleItemToRealItem(itemnum)));
             }
         }
 
@@ -1489,6 +1525,9 @@ namespace CustomControls
 		/// </summary>
 		protected  override bool IsInputKey(System.Windows.Forms.Keys keyData)
 		{
+			// An empty list has no row to select.
+			if(this.Items.Count == 0)
+				return true;
 			if(keyData == System.Windows.Forms.Keys.Down)
 			{
 				if(this.selectedIndexes.Count == 0)
@@ -1576,9 +1615,10 @@ namespace CustomControls
 			int i = 0;
 			if(Columns.Count > 0)
 			{
-            // ButtonX is recomputed from the first three columns once the Columns.Count check
-            // has passed, so an empty list does not throw here.
-            this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
+            // ButtonX is recomputed from the first three columns when there are three, so a list
+            // with fewer columns does not throw here.
+            if (Columns.Count > 2)
+                this.ButtonX = Columns[0].ColumnWidth + Columns[1].ColumnWidth + Columns[2].ColumnWidth;
 				if(!(this.MouseIsDown))
 				{
 					if(e.Y < ItemStartY)
@@ -1811,9 +1851,8 @@ namespace CustomControls
 											Items[j].CheckState = new_state;
 										
                                         this.Invalidate();
-                                        // ItemChecked is raised directly, so a handler must be
-                                        // attached before any checkbox is clicked.
-                                        this.ItemChecked(new ItemCheckedEventArgsPlus(this.Items[i], i));
+                                        if (this.ItemChecked != null)
+                                            this.ItemChecked(new ItemCheckedEventArgsPlus(this.Items[i], i));
 										break;
 									}
 								}
@@ -1824,16 +1863,16 @@ namespace CustomControls
 						// The row is taken from y alone without TopIndex and then converted with
 						// VisibleItemToRealItem, so itemnum is a visible row number.
 						itemnum = (e.Y - ItemStartY)/ItemHeight;
-                        if (itemnum < Items.Count)
+                        if (VisibleItemToRealItem(itemnum) < Items.Count)
                         {
 						int tmp_itemstart;
 						int tmp_itemfactor;
-						tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(itemnum);
-						if(this.Items[itemnum].IndentCount == 0)
-							tmp_itemfactor = this.Items[itemnum].IndentFactor;
+						tmp_itemstart = this.ItemStartY + this.ItemHeight*this.RealItemToVisibleItem(VisibleItemToRealItem(itemnum));
+						if(this.Items[VisibleItemToRealItem(itemnum)].IndentCount == 0)
+							tmp_itemfactor = this.Items[VisibleItemToRealItem(itemnum)].IndentFactor;
 						else
-							tmp_itemfactor = (this.Items[itemnum].IndentFactor* this.Items[itemnum].IndentCount) - 17;
-						if (CanItemBeSelected(e.X, Items[itemnum].IndentFactor, Items[itemnum].IndentCount))
+							tmp_itemfactor = (this.Items[VisibleItemToRealItem(itemnum)].IndentFactor* this.Items[VisibleItemToRealItem(itemnum)].IndentCount) - 17;
+						if (CanItemBeSelected(e.X, Items[VisibleItemToRealItem(itemnum)].IndentFactor, Items[VisibleItemToRealItem(itemnum)].IndentCount))
 						{
 				            if(VisibleItemToRealItem(itemnum) < Items.Count)
 				            {
@@ -1894,9 +1933,8 @@ namespace CustomControls
 			if (Button && e.X > ButtonX - hScrollBar1.Value && e.X < ButtonX + 75 - hScrollBar1.Value && ButtonDisplayIndex < Items.Count&&e.Y > this.ItemStartY)
 			{
 				this.ButtonDown = false;
-				// ItemButtonClicked is raised directly, so a handler must be attached before the
-				// button is released over a row.
-				this.ItemButtonClicked(new ItemButtonClickedArgs(this.ButtonDisplayIndex));
+				if (this.ItemButtonClicked != null)
+					this.ItemButtonClicked(new ItemButtonClickedArgs(this.ButtonDisplayIndex));
 			}
 			this.Cursor = System.Windows.Forms.Cursors.Default;
 		}
@@ -1911,13 +1949,10 @@ namespace CustomControls
 
 		public event HeaderClickDelegate HeaderClicked;
 
-		/// <summary>
-		/// HeaderClicked is raised directly, so a handler must be attached before the first header
-		/// click.
-		/// </summary>
 		protected virtual void OnHeaderClick(MouseHeaderArgs e) 
 		{
-			HeaderClicked(new HeaderClickArgs (e.column));
+			if (HeaderClicked != null)
+				HeaderClicked(new HeaderClickArgs (e.column));
 		}
 
 		private void ListViewPlus_KeyDown(object sender, KeyEventArgs e)
@@ -1927,10 +1962,10 @@ namespace CustomControls
             if (e.KeyCode == System.Windows.Forms.Keys.ControlKey)
                 this.CtrlIsDown = true;
             // Arrow keys move a single selection by one row and leave a multi-row selection
-            // unchanged; with nothing selected, index 0 is added.
+            // unchanged; with nothing selected, index 0 is added if the list has rows.
             if (e.KeyCode == System.Windows.Forms.Keys.Down)
             {
-                if (this.selectedIndexes.Count == 0)
+                if (this.selectedIndexes.Count == 0 && this.Items.Count > 0)
                     this.selectedIndexes.Add(0);
                 else if (this.selectedIndexes.Count == 1)
                 {
@@ -1945,7 +1980,7 @@ namespace CustomControls
             }
             if (e.KeyCode == System.Windows.Forms.Keys.Up)
             {
-                if (this.selectedIndexes.Count == 0)
+                if (this.selectedIndexes.Count == 0 && this.Items.Count > 0)
                     this.selectedIndexes.Add(0);
                 else if (this.selectedIndexes.Count == 1)
                 {
@@ -1997,7 +2032,7 @@ namespace CustomControls
 
         private void ListViewPlus_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (e.X < this.ButtonX + 7 || e.X >= this.ButtonX + 7 + 75)
+            if ((e.X < this.ButtonX + 7 || e.X >= this.ButtonX + 7 + 75) && ItemDoubleClicked != null)
                 ItemDoubleClicked(new ItemDoubleClickedEventArgs(VisibleItemToRealItem((e.Y - ItemStartY) / ItemHeight)));
         }
 

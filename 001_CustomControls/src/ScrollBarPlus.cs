@@ -220,8 +220,8 @@ namespace CustomControls {
 		/// </summary>
 		public void PaintScrollBar (int count)
 		{
-			// When markers exist, ItemsCount should be at least 2. Marker math divides by
-			// ItemsCount/2 in integer arithmetic.
+			// When markers exist, ItemsCount should be at least 1. Marker math divides by
+			// ItemsCount/2.
 			this.ItemsCount = count;
 			this.Invalidate();
 		}
@@ -248,7 +248,7 @@ namespace CustomControls {
 		/// </summary>
 		private double AdjustScrollBarLine(double position)
 		{
-			double dec = position /(this.ItemsCount/2);
+			double dec = position /(this.ItemsCount/2.0);
 			return 18-(18*dec);
 
 		}
@@ -307,7 +307,7 @@ namespace CustomControls {
 					if(ScrollDirection== 1) //Direction Up
 					{
 						ScrollBarRenderer.DrawUpperVerticalTrack(e.Graphics, new Rectangle(0,16,17, 
-							(int)this.ComputeThumbPosition(Value) - (int) this.ComputeThumbHeight()),
+							(int)this.ComputeThumbPosition(Value) - 16),
 							ScrollBarState.Pressed);
 					}
 					if(ScrollDirection == 2)  //Direction Down
@@ -402,13 +402,15 @@ namespace CustomControls {
 		}
 		/// <summary>
 		/// The thumb loses one pixel per unit of Maximum, with a floor of 8. Example: Height 216
-		/// gives 99 for Maximum 100 and 8 for Maximum 200.
+		/// gives 99 for Maximum 100 and 8 for Maximum 200. Below a Maximum of 16 it would fill
+		/// the track, so it leaves one pixel per unit free there.
 		/// </summary>
 		private double ComputeThumbHeight()
 		{
 			
 			int height  =this.Height - 32;
 			double dec_height  = height - max+15;
+			if(dec_height>=height) dec_height = height - max;
 			if(dec_height<8) dec_height =8;
 			return dec_height;
 		}
@@ -522,7 +524,7 @@ namespace CustomControls {
 				}
 				if(e.Y < ThumbPosition)
 				{
-					this.Value -= StepIncrementer;
+					this.Value = Math.Max(this.Value - StepIncrementer, 0);
 					ScrollDirection =1;
 				}
 				this.Invalidate();
@@ -554,12 +556,12 @@ namespace CustomControls {
 			double new_thumb = (double)old_thumb - (e.Y  -this.ThumbPosition -16);
 			double current_thumb =(double)ThumbPosition;
 			
-			// Direction follows pointer movement inside the track, except during a track press,
-			// whose direction was fixed at MouseDown.
-			if(e.Y < this.OnMouseDownCoordinates.Y && e.Y>16 && e.Y < this.Height-16 && !MouseDownOnTrack)
+			// Direction follows pointer movement inside the track, except during a track or arrow
+			// press, whose direction was fixed at MouseDown.
+			if(e.Y < this.OnMouseDownCoordinates.Y && e.Y>16 && e.Y < this.Height-16 && !MouseDownOnTrack && !MouseDownOnDownArrow && !MouseDownOnUpArrow)
 					this.ScrollDirection = 1;
 			
-			if(e.Y > this.OnMouseDownCoordinates.Y && e.Y>16 && e.Y < this.Height-16 && !MouseDownOnTrack)
+			if(e.Y > this.OnMouseDownCoordinates.Y && e.Y>16 && e.Y < this.Height-16 && !MouseDownOnTrack && !MouseDownOnDownArrow && !MouseDownOnUpArrow)
 				this.ScrollDirection = 2;
 
 			if(MouseDownOnThumb)
@@ -604,15 +606,14 @@ namespace CustomControls {
 			 */
 			if(MouseDownOnTrack)
 			{
-				// Track repeats stop once Value reaches the index under the pointer; going down,
-				// they stop 25 units short of it.
+				// Track repeats stop once Value reaches the index under the pointer.
 				ValueSet = true;
 				if(ScrollDirection==1)
 					if(Value >this.ComputeThumbIndex(this.OnMouseDownCoordinates.Y))
-						Value  -=this.StepIncrementer;
+						Value  = Math.Max(Value - this.StepIncrementer, 0);
 			
 				if(ScrollDirection == 2)
-					if(Value < this.ComputeThumbIndex(this.OnMouseDownCoordinates.Y)-25)
+					if(Value < this.ComputeThumbIndex(this.OnMouseDownCoordinates.Y))
 						Value  +=this.StepIncrementer;	
 			}
 

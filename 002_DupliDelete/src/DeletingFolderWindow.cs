@@ -53,47 +53,48 @@ namespace DupliDelete
                 };
             // The dialog closes once deletion returns, before the results list is updated.
             Invoke(deleteFolder);
-            f1.listView1.DontRedraw = true;
-            // Walks backward so RemoveAt never shifts a row not yet visited. Rows after i already
-            // reflect earlier removals.
-            for(int i = f1.listView1.Items.Count - 1; i > -1; i--)
+            // The list is changed on its own thread, with the totals and the report.
+            this.Owner.Invoke((MethodInvoker)delegate
             {
-
-                if (f1.listView1.Items[i].IndentCount == 1)
+                f1.listView1.DontRedraw = true;
+                // Walks backward so RemoveAt never shifts a row not yet visited. Rows after i already
+                // reflect earlier removals.
+                for(int i = f1.listView1.Items.Count - 1; i > -1; i--)
                 {
-                    FileInfo Fi = new FileInfo(f1.listView1.Items[i].Text);
-                    string dir = Fi.DirectoryName;
 
-                    // A file in the folder or in any folder under it matches; a sibling such as
-                    // "C:\ab" does not match "C:\a".
-                    if (FindingDialog.IsInFolder(f1.listView1.Items[i].Text, (string)this.Tag))
+                    if (f1.listView1.Items[i].IndentCount == 1)
                     {
-                        isPresent = false;
-                        for (int j = 0; j < err.GetErrorCount(); j++)
+                        FileInfo Fi = new FileInfo(f1.listView1.Items[i].Text);
+                        string dir = Fi.DirectoryName;
+
+                        // A file in the folder or in any folder under it matches; a sibling such as
+                        // "C:\ab" does not match "C:\a".
+                        if (FindingDialog.IsInFolder(f1.listView1.Items[i].Text, (string)this.Tag))
                         {
-                            if (((ErrorInfo)err.errors[j]).file == f1.listView1.Items[i].Text)
-                                isPresent = true;
-                        }
-                        // Files listed in err as failed stay in the list.
-                        if (!isPresent)
-                        {
-                            // A header (indent 0) followed by another header or the end had only
-                            // this file as its child, so the header is removed too; i-- skips it.
-                            if (i > 0 && f1.listView1.Items[i - 1].IndentCount == 0 && ((i < f1.listView1.Items.Count - 1 && f1.listView1.Items[i + 1].IndentCount == 0) || i == f1.listView1.Items.Count - 1))
+                            isPresent = false;
+                            for (int j = 0; j < err.GetErrorCount(); j++)
                             {
-                                f1.listView1.Items.RemoveAt(i);
-                                f1.listView1.Items.RemoveAt(i - 1);
-                                i--;
+                                if (((ErrorInfo)err.errors[j]).file == f1.listView1.Items[i].Text)
+                                    isPresent = true;
                             }
-                            else
-                                f1.listView1.Items.RemoveAt(i);
+                            // Files listed in err as failed stay in the list.
+                            if (!isPresent)
+                            {
+                                // A header (indent 0) followed by another header or the end had only
+                                // this file as its child, so the header is removed too; i-- skips it.
+                                if (i > 0 && f1.listView1.Items[i - 1].IndentCount == 0 && ((i < f1.listView1.Items.Count - 1 && f1.listView1.Items[i + 1].IndentCount == 0) || i == f1.listView1.Items.Count - 1))
+                                {
+                                    f1.listView1.Items.RemoveAt(i);
+                                    f1.listView1.Items.RemoveAt(i - 1);
+                                    i--;
+                                }
+                                else
+                                    f1.listView1.Items.RemoveAt(i);
+                            }
                         }
                     }
                 }
-            }
-            f1.listView1.DontRedraw = false;
-            this.Owner.Invoke((MethodInvoker)delegate
-            {
+                f1.listView1.DontRedraw = false;
                 f1.listView1.Invalidate();
                 f1.TotalItems();
                 f1.statusBarPanel5.Text = f1.TotalCheckedItems();

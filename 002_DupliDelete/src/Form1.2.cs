@@ -227,6 +227,7 @@ namespace DupliDelete
                     {
                         System.Windows.Forms.MessageBox.Show("The selected file does not exist. It may have been already deleted.",
                             "Duplicate Commander", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        listView1.DontRedraw = false;
                         return;
                     }
                     statusBarPanel1.Text = "Deleting file...";
@@ -244,6 +245,7 @@ namespace DupliDelete
                         statusBarPanel5.Text = TotalCheckedItems();
                         MyErrors.AddError(listView1.Items[listView1.selectedIndexes[0]].Text, "The file may be in use by another process.");
                         MyErrors.ShowErrorWindow();
+                        listView1.DontRedraw = false;
                         return;
                     }
 
@@ -277,6 +279,7 @@ namespace DupliDelete
                         }
                     }
 
+                    GlobalBuffers.listview_out = (ListViewItem[])listView1.Items.ToArray(typeof(ListViewItem));
                     TotalItems();
                     statusBarPanel5.Text = TotalCheckedItems();
 
@@ -303,6 +306,7 @@ namespace DupliDelete
                         }
                     }
                 }
+                listView1.DontRedraw = false;
                 listView1.Invalidate();
             }
             else
@@ -324,7 +328,11 @@ namespace DupliDelete
                                 dr = System.Windows.Forms.MessageBox.Show(
                                     listView1.Items[i].Text + " does not exist. It may have been already deleted.",
                                     "Duplicate Commander", MessageBoxButtons.OKCancel, MessageBoxIcon.Error);
-                                if (dr == DialogResult.Cancel) return;
+                                if (dr == DialogResult.Cancel)
+                                {
+                                    listView1.DontRedraw = false;
+                                    return;
+                                }
                             }
                             statusBarPanel1.Text = "Deleting \"" + listView1.Items[i].Text + "\"";
                             try
@@ -516,33 +524,39 @@ namespace DupliDelete
             TextFileStream tfs = new TextFileStream(in_file, FileMode.OpenOrCreate, FileAccess.Read);
             string line, org, dest;
             StringByte sb = new StringByte();
-            while (tfs.Position < tfs.Length)
+            try
             {
-                sb = tfs.ReadLine();
-                line = sb.out_string;
-                //determining fileaction_type
-                int fileaction_type;
-                // The line format is the same as in ParseUndoScript. A step whose source no longer
-                // exists is skipped. An existing destination makes File.Copy or File.Move throw,
-                // which stops the remaining steps.
-                if (line.Substring(0, 6) == "<copy>") fileaction_type = 1;
-                else fileaction_type = 2;
-
-                //determining org
-                org = (line.Substring(7, line.IndexOf(",?,") - 8));
-
-                //determining dest
-                dest = (line.Substring(line.LastIndexOf(",?,") + 4, line.Length - (line.LastIndexOf(",?,") + 4) - 1));
-
-                if (File.Exists(org))
+                while (tfs.Position < tfs.Length)
                 {
-                    if (fileaction_type == 1)
-                        File.Copy(org, dest);
-                    else
-                        File.Move(org, dest);
+                    sb = tfs.ReadLine();
+                    line = sb.out_string;
+                    //determining fileaction_type
+                    int fileaction_type;
+                    // The line format is the same as in ParseUndoScript. A step whose source no longer
+                    // exists is skipped. An existing destination makes File.Copy or File.Move throw,
+                    // which stops the remaining steps.
+                    if (line.Substring(0, 6) == "<copy>") fileaction_type = 1;
+                    else fileaction_type = 2;
+
+                    //determining org
+                    org = (line.Substring(7, line.IndexOf(",?,") - 8));
+
+                    //determining dest
+                    dest = (line.Substring(line.LastIndexOf(",?,") + 4, line.Length - (line.LastIndexOf(",?,") + 4) - 1));
+
+                    if (File.Exists(org))
+                    {
+                        if (fileaction_type == 1)
+                            File.Copy(org, dest);
+                        else
+                            File.Move(org, dest);
+                    }
                 }
             }
-            tfs.Close();
+            finally
+            {
+                tfs.Close();
+            }
         }
 
         private void toolStripButton5_Click(object sender, EventArgs e)

@@ -231,6 +231,7 @@ namespace DupliDelete
             }
             catch
             {
+                File.Delete(filename);
                 return;
             }
             
@@ -240,6 +241,7 @@ namespace DupliDelete
                 try
                 {
                     update_string = File.ReadAllLines(filename);
+                    File.Delete(filename);
 
                     if (update_string.Length > 0)
                     {
@@ -255,7 +257,7 @@ namespace DupliDelete
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.EventLog.WriteEntry("Duplicate Commander", "An error occurred while checking for updates, the error returned was:\r\t" + ex.Message, EventLogEntryType.FailureAudit);
+                    System.Diagnostics.EventLog.WriteEntry("Duplicate Commander", "An error occurred while checking for updates, the error returned was:\r\t" + ex.Message, EventLogEntryType.Error);
                 }
             }
         }
@@ -1030,14 +1032,21 @@ namespace DupliDelete
             if (listView1.selectedIndexes.Count == 0)
                 return;
 
+            ErrorClass MyErrors = new ErrorClass(this, "The following files could not be disconnected from their hard link groups.");
             try
             {
                 File.Copy(listView1.Items[listView1.selectedIndexes[0]].Text, listView1.Items[listView1.selectedIndexes[0]].Text + ".tmp234974y352235");
                 File.Delete(listView1.Items[listView1.selectedIndexes[0]].Text);
                 File.Move(listView1.Items[listView1.selectedIndexes[0]].Text + ".tmp234974y352235", listView1.Items[listView1.selectedIndexes[0]].Text);
             }
-            catch
+            catch (Exception ex)
             {
+                // The file and its row stay as they were: the copy goes, unless the file is gone.
+                if (File.Exists(listView1.Items[listView1.selectedIndexes[0]].Text))
+                    File.Delete(listView1.Items[listView1.selectedIndexes[0]].Text + ".tmp234974y352235");
+                MyErrors.AddError(listView1.Items[listView1.selectedIndexes[0]].Text, ex.Message);
+                MyErrors.ShowErrorWindow();
+                return;
             }
 
             listView1.Items[listView1.selectedIndexes[0]].ImageIndex = 0;
@@ -1051,7 +1060,8 @@ namespace DupliDelete
             int start = ListView_GetThisGroupIndex(listView1.Items, listView1.selectedIndexes[0]);
             int last = ListView_GetLastGroupIndex(listView1.Items, listView1.selectedIndexes[0]);
 
-            for (int i = start; i <= last; i++)
+            ErrorClass MyErrors = new ErrorClass(this, "The following files could not be disconnected from their hard link groups.");
+            for (int i = start + 1; i <= last; i++)
             {
                 try
                 {
@@ -1059,17 +1069,24 @@ namespace DupliDelete
                     File.Delete(listView1.Items[i].Text);
                     File.Move(listView1.Items[i].Text + ".tmp234974y352235", listView1.Items[i].Text);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // As for one file: it keeps its mark, and the group its header's.
+                    if (File.Exists(listView1.Items[i].Text))
+                        File.Delete(listView1.Items[i].Text + ".tmp234974y352235");
+                    MyErrors.AddError(listView1.Items[i].Text, ex.Message);
+                    continue;
                 }
 
                 listView1.Items[i].ImageIndex = 0;
             }
 
-            listView1.Items[listView1.selectedIndexes[0]].ImageIndex = 0;
+            if (MyErrors.GetErrorCount() == 0)
+                listView1.Items[listView1.selectedIndexes[0]].ImageIndex = 0;
 
             GlobalBuffers.listview_out = (ListViewItem[])listView1.Items.ToArray(typeof(ListViewItem));
             this.Invoke(new MethodInvoker(delegate { listView1.Invalidate(); }));
+            MyErrors.ShowErrorWindow();
         }
 
         private void removeAllGroupsThatContainOnly1FileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1079,7 +1096,7 @@ namespace DupliDelete
 
             for (int i = listView1.Items.Count - 1; i > -1; i--)
             {
-                if (listView1.Items[0].IndentCount == 0)
+                if (listView1.Items[i].IndentCount == 1)
                 {
                     int start = ListView_GetThisGroupIndex(listView1.Items, i);
                     int last = ListView_GetLastGroupIndex(listView1.Items, start);

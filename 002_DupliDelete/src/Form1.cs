@@ -281,11 +281,13 @@ namespace DupliDelete
 			}
 			search_thread_running = false;
             this.listView1.Invoke(new MethodInvoker(delegate() {
-                    // After both passes every item is left unchecked.
+                    // The first pass notes each item's state and the second sets it again, so the
+                    // user's checks and the group headers stay as they were.
+                    int[] states = new int[listView1.Items.Count];
                     for (int i1 = 0; i1 < listView1.Items.Count; i1++)
-                        listView1.Items[i1].Checked = true;
+                        states[i1] = listView1.Items[i1].CheckState;
                     for (int i1 = 0; i1 < listView1.Items.Count; i1++)
-                        listView1.Items[i1].Checked = false;
+                        listView1.Items[i1].CheckState = states[i1];
                 }));
 			listView1.Invalidate();
 		}
@@ -935,7 +937,8 @@ namespace DupliDelete
 				if (listView1.selectedIndexes.Count > 0)
 					if (File.Exists(listView1.Items[listView1.selectedIndexes[0]].Text))
 						Process.Start(listView1.Items[listView1.selectedIndexes[0]].Text);
-			} catch (Win32Exception) {
+			} catch (Win32Exception ex) {
+				MessageBox.Show(ex.Message, "DupliDelete", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 		
@@ -956,8 +959,8 @@ namespace DupliDelete
 		
 		void contextMenuStrip2_Opening(object sender, CancelEventArgs e)
 		{
-			// File rows (IndentCount 1) do not get this menu.
-			if (listView1.Items[listView1.selectedIndexes[0]].IndentCount == 1)
+			// File rows (IndentCount 1) do not get this menu, nor does a list with no row selected.
+			if (listView1.selectedIndexes.Count == 0 || listView1.Items[listView1.selectedIndexes[0]].IndentCount == 1)
 				e.Cancel = true;
 		}
 		

@@ -3,8 +3,8 @@ using System.Collections;
 namespace DupliDelete
 {
     /// <summary>
-    /// Appends and indexed reads lock on this list instance, so callers locking the same list share
-    /// one monitor.
+    /// Appends and indexed reads and writes lock on this list instance, so callers locking the
+    /// same list share one monitor.
     /// </summary>
     class LockedArrayList : ArrayList
     {
@@ -29,7 +29,10 @@ namespace DupliDelete
             }
             set
             {
-                base[index] = value;
+                lock (this)
+                {
+                    base[index] = value;
+                }
             }
         }
     }

@@ -231,12 +231,11 @@ namespace DupliDelete
 
 		/// <summary>
 		/// Shifts a marker by +18 px at index 0, 0 at half of ItemsCount and -18 at ItemsCount.
-		/// With ItemsCount 200: index 0 gives +18, 100 gives 0 and 200 gives -18. ItemsCount/2 is
-		/// integer division, so odd counts round down.
+		/// With ItemsCount 200: index 0 gives +18, 100 gives 0 and 200 gives -18.
 		/// </summary>
 		private double AdjustScrollBarLine(double position)
 		{
-			double percent=position/(ItemsCount/2);
+			double percent=position/(ItemsCount/2.0);
 			return 18-(18*percent);
 		}
 
@@ -507,7 +506,7 @@ namespace DupliDelete
 				//move up
 				if(e.Y<ThumbPosition)
 				{
-					Value-=StepIncrementer;
+					Value=Math.Max(Value-StepIncrementer,0);
 					this.ScrollDirection=1;
 				}		
 				ThumbPosition=ComputeThumbPosition(Value);
@@ -539,13 +538,13 @@ namespace DupliDelete
 
 		private void ScrollBarPlus_MouseMove(object sender,System.Windows.Forms.MouseEventArgs e)
 		{
-			// Direction follows mouse movement only while the track is not held, so paging keeps
-			// its direction.
-			if(e.Y<this.OnMouseDownCoordinates.Y && (e.Y>16) && (e.Y<this.Height-16) && MouseDownOnTrack==false)
+			// Direction follows mouse movement only while neither the track nor an arrow is held,
+			// so paging and arrow repeat keep their direction.
+			if(e.Y<this.OnMouseDownCoordinates.Y && (e.Y>16) && (e.Y<this.Height-16) && MouseDownOnTrack==false && MouseDownOnDownArrow==false && MouseDownOnUpArrow==false)
 			{
 				ScrollDirection=1;
 			}
-			if(e.Y>this.OnMouseDownCoordinates.Y && (e.Y>16) && (e.Y<this.Height-16) && MouseDownOnTrack==false)
+			if(e.Y>this.OnMouseDownCoordinates.Y && (e.Y>16) && (e.Y<this.Height-16) && MouseDownOnTrack==false && MouseDownOnDownArrow==false && MouseDownOnUpArrow==false)
 			{
 				ScrollDirection=2;
 			}
@@ -622,16 +621,15 @@ namespace DupliDelete
 				}
 			}
 			
-			// Track repeat stops once Value passes the index under the cursor going up, or comes
-			// within 25 units of it going down.
+			// Track repeat stops once Value passes the index under the cursor, going up or down.
 			if(MouseDownOnTrack==true)
 			{
 				this.ValueSet=true;
 				if(ScrollDirection==1 && this.Value>ComputeThumbIndex(OnMouseDownCoordinates.Y))
 				{
-					this.Value-=StepIncrementer;
+					this.Value=Math.Max(this.Value-StepIncrementer,0);
 				}
-				if(ScrollDirection==2 && this.Value<ComputeThumbIndex(OnMouseDownCoordinates.Y)-25)
+				if(ScrollDirection==2 && this.Value<ComputeThumbIndex(OnMouseDownCoordinates.Y))
 				{
 					this.Value+=StepIncrementer;
 				}
