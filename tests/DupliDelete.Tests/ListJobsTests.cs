@@ -153,6 +153,7 @@ namespace DupliDelete.Tests
             bool asked = false;
             Ui.Answer(() => Ui.Key("Delete", () => asked), d => { asked = true; Ui.Click("No")(d); });
             Assert.Equal(4, f.listView1.Items.Count);
+            Assert.False(f.listView1.DontRedraw);   // the list redraws as its rows change
             f.Close();
         }
 
@@ -315,6 +316,45 @@ namespace DupliDelete.Tests
             Ui.Press(f, "disconnectAllFilesFromHardLinkGroupToolStripMenuItem");
             File.WriteAllText(a, "again");
             Assert.Equal("changed", File.ReadAllText(c));
+
+            // A file that cannot be replaced is reported and keeps its mark; no copy is left.
+            Process.Start("ln", "\"" + dir + "/a.txt\" \"" + dir + "/d.txt\"").WaitForExit();
+            Process.Start("chattr", "+i \"" + dir + "/d.txt\"").WaitForExit();
+            try
+            {
+                f.listView1.Items[1].Text = dir + "\\d.txt";
+                f.listView1.Items[1].ImageIndex = 2;
+                Select(1);
+                var seen = Ui.Answer(() => Ui.Press(f, "disconnectFileFromHardLinkGroupToolStripMenuItem"));
+                Assert.Contains(seen, s => s.Contains("could not be disconnected"));
+                Assert.Equal(2, f.listView1.Items[1].ImageIndex);
+                Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "d.txt" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            }
+            finally
+            {
+                Process.Start("chattr", "-i \"" + dir + "/d.txt\"").WaitForExit();
+            }
+            f.Close();
+        }
+
+        [Fact]
+        public void AListAFewRowsLongerThanItsViewScrollsToItsLastRowAndAClickOnAScrolledCheckboxOnlyChecks()
+        {
+            Start();
+            int rows = f.listView1.ReturnMaxVisibleItems() + 3;
+            Ui.Load(f, Ui.Dcl(Enumerable.Range(1, rows - 1).Select(n => Ui.MakeFile(dir, n + ".txt", 5, 1)).ToArray()));
+            var bar = f.listView1.vScrollBar1;
+            f.Location = new System.Drawing.Point(0, 0);       // the bar's arrow on the screen
+            Ui.Until(() => false, 1);                           // and the file dialog gone
+            for (int n = 1; n <= 3; n++)                        // the down arrow, to the last row
+                Ui.ClickAt(bar, 8, bar.Height - 8, () => f.listView1.TopIndex == n);
+            Ui.Until(() => false, 1);
+            Assert.Equal(3, f.listView1.TopIndex);
+
+            // The top row shown is row 3, a file; a click on its checkbox checks it alone.
+            Ui.ClickAt(f.listView1, f.listView1.Items[3].IndentFactor - 9, 21 + 8, () => f.listView1.Items[3].Checked);
+            Assert.Equal(new[] { 3 }, Ui.Checked(f));
+            Assert.Empty(f.listView1.selectedIndexes);
             f.Close();
         }
 
@@ -340,6 +380,7 @@ namespace DupliDelete.Tests
         {
             Start();
             LoadTwoGroups();
+            Ui.Tick(f.listView1, 2);
             var box = Ui.Field<ToolStripTextBox>(f, "toolStripTextBox1");
             box.Text = "B2.TXT";
             Assert.True(Ui.Until(() => f.statusBarPanel5.Text == "1 item found"));
@@ -350,6 +391,8 @@ namespace DupliDelete.Tests
             Assert.True(Ui.Until(() => f.statusBarPanel5.Text.Contains("checked")));
             Assert.Empty(f.listView1.lightlyHighlightedIndexes);
             Assert.Equal("5 items", f.statusBarPanel1.Text);
+            Assert.Equal(new[] { 2 }, Ui.Checked(f));          // the search leaves the checks alone
+            Assert.Equal(3, f.listView1.Items[0].CheckState);
             f.Close();
         }
 
@@ -377,6 +420,12 @@ namespace DupliDelete.Tests
             Ui.Mouse(f.listView1, "OnMouseClick", date_x, 5); // Date Modified: z and y are equal
             Assert.Equal("| a b c | z y", order());
             Assert.False(f.listView1.Columns[0].Sorted);
+
+            // Scrolled sideways, a click sorts by the header drawn under it.
+            HScrollBar h = f.listView1.hScrollBar1;
+            Ui.ClickAt(h, h.Width - 30, h.Height / 2, () => h.Value > 0);
+            Ui.ClickAt(f.listView1, f.listView1.Columns[0].ColumnWidth - h.Value + 5, 5, () => f.listView1.Columns[1].Sorted);
+            Assert.True(f.listView1.Columns[1].Sorted);
             f.Close();
         }
 
