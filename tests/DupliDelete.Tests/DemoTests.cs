@@ -28,6 +28,7 @@ namespace DupliDelete.Tests
         {
             Form2 f = new Form2();
             f.Show();
+            f.Location = new System.Drawing.Point(0, 0);        // the scroll bar on the screen
             ListViewPlus lv = f.listViewPlus1;
             Ui.ClickAt(lv, 200, 100, () => lv.Focused);
             var seen = Ui.Answer(() => { Ui.Key("Down", () => true); Ui.Key("Up", () => true); Ui.Until(() => false, 1); });
@@ -63,6 +64,7 @@ namespace DupliDelete.Tests
             var seen = Ui.Answer(() =>
             {
                 form.Show();
+                form.Location = new System.Drawing.Point(0, 0);
                 Ui.ClickAt(lv, 200, 5, () => true);             // a header, no HeaderClicked handler
                 Ui.Tick(lv, 1);                                 // a checkbox, no ItemChecked handler
                 Ui.ClickAt(lv, 200, 21 + 21 * 2 + 5, () => lv.selectedIndexes.Contains(2));

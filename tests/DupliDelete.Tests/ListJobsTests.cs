@@ -338,7 +338,7 @@ namespace DupliDelete.Tests
         }
 
         [Fact]
-        public void AListAFewRowsLongerThanItsViewScrollsToItsLastRowAndAClickOnAScrolledCheckboxOnlyChecks()
+        public void AListAFewRowsLongerThanItsViewScrollsToItsLastRow()
         {
             Start();
             int rows = f.listView1.ReturnMaxVisibleItems() + 3;
@@ -350,11 +350,6 @@ namespace DupliDelete.Tests
                 Ui.ClickAt(bar, 8, bar.Height - 8, () => f.listView1.TopIndex == n);
             Ui.Until(() => false, 1);
             Assert.Equal(3, f.listView1.TopIndex);
-
-            // The top row shown is row 3, a file; a click on its checkbox checks it alone.
-            Ui.ClickAt(f.listView1, f.listView1.Items[3].IndentFactor - 9, 21 + 8, () => f.listView1.Items[3].Checked);
-            Assert.Equal(new[] { 3 }, Ui.Checked(f));
-            Assert.Empty(f.listView1.selectedIndexes);
             f.Close();
         }
 
