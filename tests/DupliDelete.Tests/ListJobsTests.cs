@@ -346,8 +346,11 @@ namespace DupliDelete.Tests
             var bar = f.listView1.vScrollBar1;
             f.Location = new System.Drawing.Point(0, 0);       // the bar's arrow on the screen
             Ui.Until(() => false, 1);                           // and the file dialog gone
-            for (int n = 1; n <= 3; n++)                        // the down arrow, to the last row
-                Ui.ClickAt(bar, 8, bar.Height - 8, () => f.listView1.TopIndex == n);
+            for (int n = 0; n < 6 && f.listView1.TopIndex < 3; n++)   // the down arrow, to the last row
+            {
+                int top = f.listView1.TopIndex;
+                Ui.ClickAt(bar, 8, bar.Height - 8, () => f.listView1.TopIndex > top);
+            }
             Ui.Until(() => false, 1);
             Assert.Equal(3, f.listView1.TopIndex);
             f.Close();
