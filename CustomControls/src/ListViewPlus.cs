@@ -113,7 +113,7 @@ namespace CustomControls
 
         public double GetPercentOfScrollBar(double percent)
         {
-            return vScrollBar1.Height * (double)percent / 100.0;
+            return vScrollBar1.Height * percent / 100.0;
         }
         
         /// <summary>
@@ -271,8 +271,8 @@ namespace CustomControls
         /// </summary>
         public int ReturnMaxVisibleItems()
         {
-            double height = this.Height - (double)ItemStartY - hScrollBar1.Height;
-            double quantity = (double)height / (double)ItemHeight;
+            double height = this.Height - ItemStartY - hScrollBar1.Height;
+            double quantity = height / ItemHeight;
 
             return (int)quantity;
         }

@@ -128,7 +128,7 @@ namespace CustomControls {
 		/// <summary>
 		/// 16 is the top of the track, just below the up arrow.
 		/// </summary>
-		double ThumbPosition = (double)16;
+		double ThumbPosition = 16;
 		/// <summary>
 		/// Provides the mouse position when the user begins to mouse down.  Used for thumb and track scrolling
 		/// animation.
@@ -264,7 +264,7 @@ namespace CustomControls {
 		}
 		public double GetPercentOfScrollBar(double percent)
 		{
-			return ((double)(this.Height *  percent)/100);
+			return (this.Height *  percent)/100;
 		}
 		/// <summary>
 		/// Fires when the scroll bar paints.  The entire functionality of the scrollbar is here.  This
@@ -362,13 +362,11 @@ namespace CustomControls {
 			// Maximum 100: thumb 99, space 85, y 58.5 gives 100/85*42.5 = 50. A y above 16 yields
 			// a negative value, which the setter ignores.
 			double space_of_scroll = this.Height -32-ComputeThumbHeight( );
-			double newheight = (double)position -16;
+			double newheight = position -16;
 			double temp = 0;
-			int val  = 0;
 			temp = max/ space_of_scroll * newheight;
-			val = (int)temp;
 
-			return val;
+			return (int)temp;
 		}
 		/// <summary>
 		/// Also stores the result in ThumbPosition, which the mouse hit tests read. Example: Height
@@ -396,7 +394,7 @@ namespace CustomControls {
 		private double ComputeThumbIndex(double position)
 		{
 			int valuearrowwidth =16;
-			double val  = ((double)position - valuearrowwidth)*this.max / (this.Height -32d);
+			double val  = (position - valuearrowwidth)*this.max / (this.Height -32d);
 			
 			return val;
 		}
@@ -551,11 +549,6 @@ namespace CustomControls {
 
 		private void ScrollBarPlus_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		
-			double old_thumb = (double)(this.ThumbPosition + (e.Y-this.ThumbPosition -16));
-			double new_thumb = (double)old_thumb - (e.Y  -this.ThumbPosition -16);
-			double current_thumb =(double)ThumbPosition;
-			
 			// Direction follows pointer movement inside the track, except during a track or arrow
 			// press, whose direction was fixed at MouseDown.
 			if(e.Y < this.OnMouseDownCoordinates.Y && e.Y>16 && e.Y < this.Height-16 && !MouseDownOnTrack && !MouseDownOnDownArrow && !MouseDownOnUpArrow)
@@ -583,7 +576,6 @@ namespace CustomControls {
 		{
 			// After the first tick, repeats come every 50 ms until MouseUp.
 			AutoScrollTimer.Interval = 50; //Sets the speed at which the scroll triggers events
-			double step = (double)(this.Height -32)/max;
 			/*
 			 * Check if either the up or down arrows have been clicked.  We have to adjust the value
 			 * so that the ComputeThmbPosition method can figure out according to the value where to place it

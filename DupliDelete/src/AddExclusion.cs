@@ -149,7 +149,7 @@ namespace DupliDelete
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			if(listBox1.SelectedIndex!=-1)
-				this.Tag=(string) listBox1.Items[listBox1.SelectedIndex]; 
+				this.Tag=listBox1.Items[listBox1.SelectedIndex]; 
 			else
 				this.Tag="";
 			this.Close();

@@ -44,10 +44,10 @@ namespace DupliDelete
             if ((string)df.Tag != "")
             {
                 if (no_confirmation == 0)
-                    result = MessageBox.Show("CAUTION! You are about to delete \"" + (string)df.Tag + "\", as well as all of its files and subfolders to the Recycle Bin. Know what you're doing before you proceed.\n\nAre you sure?", "Duplicate Commander", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    result = MessageBox.Show("CAUTION! You are about to delete \"" + df.Tag + "\", as well as all of its files and subfolders to the Recycle Bin. Know what you're doing before you proceed.\n\nAre you sure?", "Duplicate Commander", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 if (no_confirmation == 1 || result == DialogResult.Yes)
                 {
-                    dlg.Tag = (string)df.Tag;
+                    dlg.Tag = df.Tag;
                     dlg.Owner = this;
                     dlg.ShowDialog();
                 }
@@ -68,7 +68,7 @@ namespace DupliDelete
                     k = listView1.Items[i].SubItems[1].Text;
                     if (k.Length > 0) {
                         filesize = k.Substring(0, k.LastIndexOf(' '));
-                        double filesizefirstpart = (double)Convert.ToDouble(filesize);
+                        double filesizefirstpart = Convert.ToDouble(filesize);
                         string filesize2 = k.Substring(k.LastIndexOf(' ') + 1);
 
                         if (filesize2 == "byte" || filesize2 == "bytes")
@@ -143,7 +143,7 @@ namespace DupliDelete
                 k = listView1.Items[i].SubItems[1].Text;
                 if (k.Length > 0 && !this_item_size_counted) {
                     filesize = k.Substring(0, k.LastIndexOf(' '));
-                    filesizefirstpart = (double)Convert.ToDouble(filesize);
+                    filesizefirstpart = Convert.ToDouble(filesize);
                     string filesize2 = k.Substring(k.LastIndexOf(' ') + 1);
 
                     if (filesize2 == "byte" || filesize2 == "bytes")
@@ -315,7 +315,7 @@ namespace DupliDelete
 
                 al.Add(s);
                 progress += increment_amount;
-                progress2 = (double)progress / 5.0;
+                progress2 = progress / 5.0;
                 statusBarPanel1.Text = "Saving...(" + ((int)progress2 * 5).ToString() + "%)";
             }
 
@@ -370,7 +370,7 @@ namespace DupliDelete
                     }
 
                     progress += incr_amt;
-                    progress2 = (double)progress / 5.0;
+                    progress2 = progress / 5.0;
                     statusBarPanel1.Text = "Caching folders (may take a minute)...(" + ((int)progress2 * 5).ToString() + "%)";
                 }
 
@@ -458,7 +458,7 @@ namespace DupliDelete
                 }
 
                 progress += incr_amt;
-                progress2 = (double)progress / 5.0;
+                progress2 = progress / 5.0;
                 statusBarPanel1.Text = "Loading...(" + ((int)progress2 * 5).ToString() + "%)";
             }
 
@@ -545,7 +545,7 @@ namespace DupliDelete
                 }
                 sorted.AddRange(group);
 
-                progress = (double)sorted.Count * incr_amt;
+                progress = sorted.Count * incr_amt;
                 sp.div = progress / 5.0;
                 sp.ShowProgressStep1();
             }
@@ -661,7 +661,7 @@ namespace DupliDelete
                     grouped_file_item = false;
 
                 progress += incr_amt;
-                progress2 = (double)progress / 5.0;
+                progress2 = progress / 5.0;
                 statusBarPanel1.Text = "Checking items...(" + ((int)progress2 * 5).ToString() + "%)";
             }
 

@@ -62,7 +62,7 @@ namespace DupliDelete
                     // Progress is shown in steps of 5%: the cast applies to div before the
                     // multiply. For example, prg2 = 37.4 gives div = 7.48, then 7, so "35%" is
                     // shown.
-                    this.div = (double)this.prg2 / 5.0;
+                    this.div = this.prg2 / 5.0;
                     this.form.statusBarPanel1.Text = String.Concat(new string[]
 					{
 						"Finding...(",

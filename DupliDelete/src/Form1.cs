@@ -229,7 +229,7 @@ namespace DupliDelete
 			if (!this.listView1.Visible)
 				return;
 			// With an empty list this is Infinity, not an exception.
-			ss.prg = (100.0 / (double)this.listView1.Items.Count);
+			ss.prg = (100.0 / this.listView1.Items.Count);
 			ss.prg2 = 0;
 			ss.div = 0;
 			ss.old_status_text = "";
@@ -240,8 +240,8 @@ namespace DupliDelete
 			last = "";
 			// This method runs on a worker thread, so control reads and writes go through Invoke.
 			this.listView1.Invoke(new MethodInvoker(delegate() {
-				((ScrollableControl)(this.listView1)).AutoScroll = false;
-				((ScrollableControl)(this.listView1)).AutoScroll = true;
+				this.listView1.AutoScroll = false;
+				this.listView1.AutoScroll = true;
 				ss.CaptureSearchText();
 			}));
 			// The text is read again every 200 ms until it stops changing.

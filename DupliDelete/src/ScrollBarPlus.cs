@@ -381,13 +381,11 @@ namespace DupliDelete
 		private int ComputeValueFromPosition(double position)
 		{
 			double Track=this.Height-32-ComputeThumbHeight();
-			double Y2=(double)position-16;
+			double Y2=position-16;
 			double Value=0;
-			int _ret=0;
 			
 			Value=this.max/Track*Y2;
-			_ret=(int)Value;
-			return _ret;
+			return (int)Value;
 		}
 
 		/// <summary>
@@ -397,12 +395,12 @@ namespace DupliDelete
 		private double ComputeThumbPosition(int index)
 		{
 			double pos;
-			double thumbHeight=(double)ComputeThumbHeight();
+			double thumbHeight=ComputeThumbHeight();
 
 			
 			int track=this.Height-32-((int)thumbHeight);
 
-			pos=(double)(track*(double)index)/(double)Maximum+16;
+			pos=track*(double)index/Maximum+16;
 			return pos;
 		}
 
@@ -413,8 +411,8 @@ namespace DupliDelete
 		private double ComputeThumbIndex(double position)
 		{
 			int top_scroll_track=16;
-			double Value=(((double)position-(double)top_scroll_track)*((double)this.max/(double)(this.Height-32)));
-			return (double)Value;
+			double Value=((position-top_scroll_track)*((double)this.max/(this.Height-32)));
+			return Value;
 		}
 
 		/// <summary>
@@ -426,16 +424,16 @@ namespace DupliDelete
 			//Height of the track
 			int track=this.Height-32;
 			//Adjusting the size of the thumb track
-			double thumb=(double)track - (double)this.max;
+			double thumb=track - this.max;
 			//The thumb track can't be less than 8px
 			if(thumb<8)
 				thumb=8;
-			return (double)thumb;
+			return thumb;
 		}
 
 		private int ValueToPosition(int value)
 		{
-			double track=(double)this.Height;
+			double track=this.Height;
 			track=track/(this.max+16);
 			
 			return (int)track;
@@ -491,7 +489,7 @@ namespace DupliDelete
 				MouseDownOnThumb=true;//move along the thumb
 				// Keeps the grab offset so the thumb's top does not jump to the cursor while
 				// dragging.
-				YCorrection=((double)e.Y-ThumbPosition);
+				YCorrection=(e.Y-ThumbPosition);
 				
 			}
 			else if(e.Y<this.Height-16 && (e.Y<=ThumbPosition || e.Y>=ThumbPosition+ComputeThumbHeight())) //we are on the scrollbar track)
