@@ -189,9 +189,9 @@ namespace DupliDelete
             if (GlobalBuffers.scan_inclusions != null && GlobalBuffers.scan_inclusions.Length > 0
                 && Array.IndexOf(GlobalBuffers.scan_inclusions, fi.Extension.ToLower()) == -1)
                 return false;
-            if (GlobalBuffers.minimum_size != -1 && fi.Length < GlobalBuffers.minimum_size * (long)Math.Pow(1024, GlobalBuffers.minumum_size_metric))
+            if (GlobalBuffers.minimum_size != -1 && fi.Length < GlobalBuffers.minimum_size * (long)Math.Pow(1024, GlobalBuffers.minimum_size_metric))
                 return false;
-            if (GlobalBuffers.maximum_size != -1 && fi.Length > GlobalBuffers.maximum_size * (long)Math.Pow(1024, GlobalBuffers.maxumum_size_metric))
+            if (GlobalBuffers.maximum_size != -1 && fi.Length > GlobalBuffers.maximum_size * (long)Math.Pow(1024, GlobalBuffers.maximum_size_metric))
                 return false;
             return true;
         }

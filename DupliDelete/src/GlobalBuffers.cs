@@ -51,8 +51,8 @@ namespace DupliDelete
         /// <summary>
         /// Metric index pairs with the matching size value above, default 0.
         /// </summary>
-        public static int minumum_size_metric = 0;
-        public static int maxumum_size_metric = 0;
+        public static int minimum_size_metric = 0;
+        public static int maximum_size_metric = 0;
         public static volatile ErrorClass ErrorDialog;
         public static volatile System.Collections.ArrayList size_tracker2;
         public static volatile System.Collections.ArrayList size_tracker3;
