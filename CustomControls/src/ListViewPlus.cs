@@ -649,15 +649,15 @@ namespace CustomControls
                             f3 = new Font(SystemFonts.MessageBoxFont, FontStyle.Bold);
                             if (!ButtonOn)
                             {
-                                ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, 21), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
+                                ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, ItemHeight), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
                             }
                             else
                             {
 
                                 if (!ButtonDown)
-                                    ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, 21), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Hot);
+                                    ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, ItemHeight), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Hot);
                                 else
-                                    ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, 21), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Pressed);
+                                    ButtonRenderer.DrawButton(e.Graphics, new Rectangle(this.ButtonX + 7 - this.hScrollBar1.Value, y, 75, ItemHeight), "Delete", f3, false, System.Windows.Forms.VisualStyles.PushButtonState.Pressed);
                             }
                         }
 

@@ -547,7 +547,7 @@ namespace DupliDelete
 
                 progress = sorted.Count * incr_amt;
                 sp.div = progress / 5.0;
-                sp.ShowProgressStep1();
+                sp.ShowProgress();
             }
 
             listView1.DontRedraw = true;

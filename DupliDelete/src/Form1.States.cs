@@ -185,34 +185,9 @@ namespace DupliDelete
             {
             }
 
-            public void ShowProgressStep1()
+            public void ShowProgress()
             {
-                // Each step shows the same 5%-rounded value as the find progress.
-                this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
-            }
-
-            public void ShowProgressStep2()
-            {
-                this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
-            }
-
-            public void ShowProgressStep3()
-            {
-                this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
-            }
-
-            public void ShowProgressStep4()
-            {
-                this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
-            }
-
-            public void ShowProgressStep5()
-            {
-                this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
-            }
-
-            public void ShowProgressStep6()
-            {
+                // Shows the same 5%-rounded value as the find progress.
                 this.form.statusBarPanel1.Text = "Sorting...(" + ((int)this.div * 5).ToString() + "%)";
             }
 
