@@ -47,12 +47,12 @@ namespace DupliDelete
             Form1 f1 = (Form1)this.Owner;
             bool isPresent = false;
             ErrorClass err = AdvancedJunkCleaner.DeleteFolder(progressBar1, (string)this.Tag);
-            MethodInvoker deleteFolder = delegate
+            MethodInvoker closeWindow = delegate
                 {
                     Close();
                 };
             // The dialog closes once deletion returns, before the results list is updated.
-            Invoke(deleteFolder);
+            Invoke(closeWindow);
             // The list is changed on its own thread, with the totals and the report.
             this.Owner.Invoke((MethodInvoker)delegate
             {
@@ -64,9 +64,6 @@ namespace DupliDelete
 
                     if (f1.listView1.Items[i].IndentCount == 1)
                     {
-                        FileInfo Fi = new FileInfo(f1.listView1.Items[i].Text);
-                        string dir = Fi.DirectoryName;
-
                         // A file in the folder or in any folder under it matches; a sibling such as
                         // "C:\ab" does not match "C:\a".
                         if (FindingDialog.IsInFolder(f1.listView1.Items[i].Text, (string)this.Tag))
