@@ -979,14 +979,14 @@ namespace DupliDelete
             if (listView1.selectedIndexes.Count == 0) return;
             int i;
             int index = ListView_GetThisGroupIndex(listView1.Items, listView1.selectedIndexes[0]);
-            int laspindex = ListView_GetLastGroupIndex(listView1.Items, listView1.selectedIndexes[0]);
+            int last_index = ListView_GetLastGroupIndex(listView1.Items, listView1.selectedIndexes[0]);
             // A last index of 0 is taken to mean that the set runs to the end of the list.
-            if (laspindex == 0) laspindex = listView1.Items.Count;
+            if (last_index == 0) last_index = listView1.Items.Count;
 
             for (i = 0; i < listView1.Items.Count; i++)
             {
-                // Every row from index through laspindex is checked, with index itself included.
-                if (i >= index && i <= laspindex)
+                // Every row from index through last_index is checked, with index itself included.
+                if (i >= index && i <= last_index)
                     listView1.Items[i].Checked = true; 
             }
             listView1.Invalidate();
