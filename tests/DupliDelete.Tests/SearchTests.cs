@@ -160,8 +160,11 @@ namespace DupliDelete.Tests
             Start();
             string kept = Ui.MakeFile(dir + "/list", "kept.txt", 3, 1);
             Ui.Load(f, Ui.Dcl(new[] { kept, kept }));
-            for (int i = 0; i < 3000; i++)
-                Write("many/" + (i % 30) + "/" + i + ".txt", "same");
+            // Two links back to their own folder make its tree endless, so the search is still
+            // running when Cancel is clicked.
+            Write("many/a.txt", "same");
+            foreach (string link in new[] { "/many/loop1", "/many/loop2" })
+                System.Diagnostics.Process.Start("ln", "-s \"" + dir + "/many\" \"" + dir + link + "\"").WaitForExit();
 
             var seen = Search(sc => { }, d => { Ui.Click("Cancel")(d); });
             Assert.Contains(seen, s => s.StartsWith("Searching for duplicates"));
