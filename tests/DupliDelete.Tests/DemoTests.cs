@@ -36,11 +36,7 @@ namespace DupliDelete.Tests
             Assert.Empty(lv.selectedIndexes);
 
             Ui.Field<Button>(f, "button1").PerformClick();
-            for (int n = 0; n < 10 && lv.TopIndex < 5; n++)   // the down arrow, to row 5
-            {
-                int top = lv.TopIndex;
-                Ui.ClickAt(lv.vScrollBar1, 8, lv.vScrollBar1.Height - 8, () => lv.TopIndex > top);
-            }
+            Ui.ScrollDownTo(lv, 5);
             Assert.Equal(5, lv.TopIndex);
             // Above the thumb, less than a page from the top: the list goes to its first row.
             Ui.ClickAt(lv.vScrollBar1, 8, 18, () => lv.TopIndex == 0);

@@ -343,14 +343,9 @@ namespace DupliDelete.Tests
             Start();
             int rows = f.listView1.ReturnMaxVisibleItems() + 3;
             Ui.Load(f, Ui.Dcl(Enumerable.Range(1, rows - 1).Select(n => Ui.MakeFile(dir, n + ".txt", 5, 1)).ToArray()));
-            var bar = f.listView1.vScrollBar1;
             f.Location = new System.Drawing.Point(0, 0);       // the bar's arrow on the screen
             Ui.Until(() => false, 1);                           // and the file dialog gone
-            for (int n = 0; n < 6 && f.listView1.TopIndex < 3; n++)   // the down arrow, to the last row
-            {
-                int top = f.listView1.TopIndex;
-                Ui.ClickAt(bar, 8, bar.Height - 8, () => f.listView1.TopIndex > top);
-            }
+            Ui.ScrollDownTo(f.listView1, 3);                    // the last row
             Ui.Until(() => false, 1);
             Assert.Equal(3, f.listView1.TopIndex);
             f.Close();

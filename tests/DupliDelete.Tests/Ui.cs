@@ -158,6 +158,19 @@ namespace DupliDelete.Tests
             Until(until);
         }
 
+        /// <summary>
+        /// Clicks the list's down arrow (on the screen) until its top row is the given one; a
+        /// click lost under load is tried again.
+        /// </summary>
+        public static void ScrollDownTo(CustomControls.ListViewPlus lv, int top_index)
+        {
+            for (int n = 0; n < top_index + 5 && lv.TopIndex < top_index; n++)
+            {
+                int top = lv.TopIndex;
+                ClickAt(lv.vScrollBar1, 8, lv.vScrollBar1.Height - 8, () => lv.TopIndex > top);
+            }
+        }
+
         /// <summary>Clicks a row's checkbox (the list at its top) where the list draws it.</summary>
         public static void Tick(CustomControls.ListViewPlus lv, int row)
         {
