@@ -157,16 +157,20 @@ namespace DupliDelete.Tests
         [Fact]
         public void CancelStopsTheSearchAndLeavesTheListAsItWas()
         {
-            Start();
+            Start("search_mode=cbad");
             string kept = Ui.MakeFile(dir + "/list", "kept.txt", 3, 1);
             Ui.Load(f, Ui.Dcl(new[] { kept, kept }));
-            // Two links back to their own folder make its tree endless, so the search is still
-            // running when Cancel is clicked.
-            Write("many/a.txt", "same");
-            foreach (string link in new[] { "/many/loop1", "/many/loop2" })
-                System.Diagnostics.Process.Start("ln", "-s \"" + dir + "/many\" \"" + dir + link + "\"").WaitForExit();
+            // The search reads a named pipe of the same size as empty.txt and waits there until
+            // something opens it for writing, so it is still running when Cancel is clicked; the
+            // pipe is then opened and closed until the search has ended.
+            Write("wait/empty.txt", "");
+            System.Diagnostics.Process.Start("mkfifo", "\"" + dir + "/wait/pipe\"").WaitForExit();
 
-            var seen = Search(sc => { }, d => { Ui.Click("Cancel")(d); });
+            var seen = Search(sc => { }, d =>
+            {
+                Ui.Click("Cancel")(d);
+                Ui.Until(() => { new FileStream(dir + "/wait/pipe", FileMode.Open, FileAccess.ReadWrite).Dispose(); return !GlobalBuffers.working; });
+            });
             Assert.Contains(seen, s => s.StartsWith("Searching for duplicates"));
             Assert.Equal(new[] { "", kept, kept }, Ui.Texts(f));
             Assert.False(GlobalBuffers.working);
