@@ -375,13 +375,15 @@ namespace DupliDelete.Tests
             LoadTwoGroups();
             Ui.Tick(f.listView1, 2);
             var box = Ui.Field<ToolStripTextBox>(f, "toolStripTextBox1");
+            // Each change of the text starts a search thread; the next step waits until it ends.
+            Func<bool> ended = () => !Ui.Field<System.Threading.Thread>(f, "search_thread").IsAlive;
             box.Text = "B2.TXT";
-            Assert.True(Ui.Until(() => f.statusBarPanel5.Text == "1 item found"));
+            Assert.True(Ui.Until(() => f.statusBarPanel5.Text == "1 item found" && ended()));
             Assert.Equal(new[] { 5 }, f.listView1.lightlyHighlightedIndexes.Cast<int>().ToArray());
             Assert.Equal("Jump to next page of search matches", Ui.Field<ToolStripButton>(f, "toolStripButton22").ToolTipText);
 
             box.Text = "";
-            Assert.True(Ui.Until(() => f.statusBarPanel5.Text.Contains("checked")));
+            Assert.True(Ui.Until(() => f.statusBarPanel5.Text.Contains("checked") && ended()));
             Assert.Empty(f.listView1.lightlyHighlightedIndexes);
             Assert.Equal("5 items", f.statusBarPanel1.Text);
             Assert.Equal(new[] { 2 }, Ui.Checked(f));          // the search leaves the checks alone
