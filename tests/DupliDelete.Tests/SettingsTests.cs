@@ -67,7 +67,9 @@ namespace DupliDelete.Tests
                     if (file.DropDown.Visible)
                         step = -1;
                 }
-                else if (ignored)
+                // The program is closed from its own message loop only: a close made while the
+                // error dialog's loop is still winding down ends that loop, and Run never returns.
+                else if (ignored && !new System.Diagnostics.StackTrace().GetFrames().Any(fr => fr.GetMethod().Name == "ShowDialog"))
                 {
                     t.Stop();
                     alive = main.Visible;
