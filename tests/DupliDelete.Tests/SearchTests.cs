@@ -169,7 +169,14 @@ namespace DupliDelete.Tests
             var seen = Search(sc => { }, d =>
             {
                 Ui.Click("Cancel")(d);
-                Ui.Until(() => { new FileStream(dir + "/wait/pipe", FileMode.Open, FileAccess.ReadWrite).Dispose(); return !GlobalBuffers.working; });
+                Ui.Until(() =>
+                {
+                    // Once the search holds the pipe open, Mono refuses this open as a sharing
+                    // violation; the search then reads the pipe to its end by itself.
+                    try { new FileStream(dir + "/wait/pipe", FileMode.Open, FileAccess.ReadWrite).Dispose(); }
+                    catch (IOException) { }
+                    return !GlobalBuffers.working;
+                });
             });
             Assert.Contains(seen, s => s.StartsWith("Searching for duplicates"));
             Assert.Equal(new[] { "", kept, kept }, Ui.Texts(f));

@@ -37,6 +37,7 @@ namespace DupliDelete.Tests
             List<string> seen = new List<string>();
             Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
             HashSet<Form> done = new HashSet<Form>();
+            Exception failed = null;
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += delegate
@@ -54,13 +55,21 @@ namespace DupliDelete.Tests
                     // passed over, so the next window still gets its own answer.
                     if (answer == Wait && !(f is ProgressWindow || f is DeletingFolderWindow || f is FindingDialog))
                         answer = queue.Count > 0 ? queue.Dequeue() : (w => w.Close());
+                    // An answer that fails closes its window, and the test fails with its error:
+                    // Mono drops an exception thrown in BeginInvoke, and the window would wait.
                     Form form = f;
-                    form.BeginInvoke(new MethodInvoker(() => answer(form)));
+                    form.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        try { answer(form); }
+                        catch (Exception e) { failed = failed ?? e; form.Close(); }
+                    }));
                 }
             };
             t.Start();
             try { action(); }
             finally { t.Stop(); t.Dispose(); }
+            if (failed != null)
+                throw new InvalidOperationException("The answer to a window failed", failed);
             return seen;
         }
 
